@@ -10,7 +10,7 @@ namespace Velvotia.BLL
     /// <summary>
     /// 来电记录业务逻辑类
     /// </summary>
-    public class Callinrec:Lanrirel.Web.BizObject
+    public class Callinrec:Idcwest.Web.BizObject
     {
         #region Model Members
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
-using Lanrirel.Web;
+using Idcwest.Web;
 using Velvotia.DAL;
 using Velvotia.DAL.Table;
 using Velvotia.Common;

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Idcwest.Web;
-using Idcwest.Web.UI;
 
 using Velvotia.Common;
 using Velvotia.Config;
@@ -15,7 +14,6 @@ using Velvotia.DAL;
 using Velvotia.DAL.Provider;
 using Velvotia.DAL.Table;
 using Idcwest.Data;
-using Idcwest.Control.VeryCms;
 
 /// <summary>
 ///HousehireBLL 的摘要说明

@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 using System.Collections.Generic;
-using Lanrirel.Web;
+using Idcwest.Web;
 using Velvotia.Config;
 using Velvotia.DAL.Table;
 using Velvotia.DAL;

@@ -7,7 +7,7 @@ using Velvotia.DAL.Table;
 using Velvotia.Common;
 using Velvotia.Config;
 using Velvotia.BLL;
-using Lanrirel.Web;
+using Idcwest.Web;
 
 namespace Velvotia.BLL
 {

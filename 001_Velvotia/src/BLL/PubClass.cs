@@ -7,7 +7,7 @@ namespace Velvotia.BLL
 	/// <summary>
 	/// PubClass
 	///</summary>
-	public class PubClass : Lanrirel.Web.BizObject
+	public class PubClass : Idcwest.Web.BizObject
 	{
 		#region properties 
 		 

@@ -10,7 +10,7 @@ namespace Velvotia.BLL
     /// <summary>
     /// 角色业务逻辑类
     /// </summary>
-    public class Role:Lanrirel.Web.BizObject
+    public class Role:Idcwest.Web.BizObject
     {
         #region Model Members
         private int _iD;

@@ -7,8 +7,8 @@ using Velvotia.DAL.Table;
 using Velvotia.DAL.Provider;
 using Velvotia.Common;
 using Velvotia.Config;
-using Lanrirel.Data;
-using Lanrirel.Web;
+using Idcwest.Data;
+using Idcwest.Web;
 namespace Velvotia.BLL
 {
   public class Salelog : BizObject

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Lanrirel.Web;
+using Idcwest.Web;
 using Velvotia.Common;
 using Velvotia.DAL;
 

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Caching;
 using Velvotia.Common;
 using Velvotia.Config;
-using Idcwest;
 using Idcwest.Security;
 using Velvotia.DAL.Table;
 using Velvotia.DAL;

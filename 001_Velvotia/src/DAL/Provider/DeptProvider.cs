@@ -7,7 +7,7 @@ using Velvotia.DAL.Table;
 
 namespace Velvotia.DAL.Provider
 {
-  public abstract class DeptProvider : Lanrirel.Data.DataAccess
+  public abstract class DeptProvider : Idcwest.Data.DataAccess
   {
 
     private static DeptProvider _instance = null;

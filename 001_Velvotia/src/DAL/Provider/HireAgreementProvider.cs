@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
-using Lanrirel.Data;
+using Idcwest.Data;
 using Velvotia.DAL.Table;
 using Velvotia.Common;
 

@@ -7,7 +7,7 @@ using Velvotia.DAL.Table;
 
 namespace Velvotia.DAL.Provider
 {
-  public abstract class HirelogProvider : Lanrirel.Data.DataAccess
+  public abstract class HirelogProvider : Idcwest.Data.DataAccess
   {
 
     private static HirelogProvider _instance = null;

@@ -4,7 +4,7 @@ using System.Data;
 using Velvotia.DAL;
 using Velvotia.DAL.Table;
 using Velvotia.Common;
-using Lanrirel.Data;
+using Idcwest.Data;
 
 namespace Velvotia.DAL.Provider
 {

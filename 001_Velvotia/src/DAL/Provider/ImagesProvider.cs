@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using Lanrirel.Data;
+using Idcwest.Data;
 using Velvotia.DAL.Table;
 using Velvotia.Common;
 

@@ -7,7 +7,7 @@ using Velvotia.DAL.Table;
 
 namespace Velvotia.DAL.Provider
 {
-  public abstract class NotifyProvider : Lanrirel.Data.DataAccess
+  public abstract class NotifyProvider : Idcwest.Data.DataAccess
   {
 
     private static NotifyProvider _instance = null;

@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Data.Common;
 
-using Lanrirel.Data;
+using Idcwest.Data;
 using Velvotia.DAL.Table;
 
 

@@ -3,7 +3,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using Lanrirel.Data;
+using Idcwest.Data;
 using Velvotia.DAL.Table;
 
 namespace Velvotia.DAL.SqlClient

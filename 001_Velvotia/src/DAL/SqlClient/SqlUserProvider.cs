@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
-using Lanrirel.Data;
+using Idcwest.Data;
 using Velvotia.DAL.Table;
 using Velvotia.DAL.Provider;
 using Velvotia.Common;

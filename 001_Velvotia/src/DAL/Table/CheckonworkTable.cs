@@ -1,5 +1,5 @@
 using System;
-using Lanrirel.Data;
+using Idcwest.Data;
 
 namespace Velvotia.DAL.Table
 {

@@ -1,4 +1,4 @@
-using Lanrirel.Data;
+using Idcwest.Data;
 
 namespace Velvotia.DAL.Table
 {
