@@ -1,0 +1,206 @@
+// Stand-in for SQL Server, which can't run here: it listens on 127.0.0.1, speaks TDS 7.4 to
+// SqlClient (no encryption, any SQL login) and hands each statement, turned from T-SQL into
+// SQLite's dialect, to a SQLite database file, which it creates from the schema file when the
+// file doesn't exist yet.
+// Usage: dotnet SqlServer.dll PORT DATABASE_FILE SCHEMA_FILE
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Microsoft.Data.Sqlite;
+
+namespace SqlServerStandIn
+{
+    public static class Program
+    {
+        private const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
+        private static SqliteConnection _db;
+
+        public static int Main(string[] args)
+        {
+            if (args.Length != 3)
+            {
+                Console.Error.WriteLine("usage: SqlServer PORT DATABASE_FILE SCHEMA_FILE");
+                return 2;
+            }
+            bool create = !File.Exists(args[1]);
+            _db = new SqliteConnection("Data Source=" + args[1]);
+            _db.Open();
+            _db.CreateFunction("getdate", () => DateTime.Now.ToString(DateFormat, CultureInfo.InvariantCulture));
+            _db.CreateFunction<string, object, object, int?>("datediff", DateDiff);
+            if (create)
+            {
+                using (SqliteCommand schema = _db.CreateCommand())
+                {
+                    schema.CommandText = Translate(File.ReadAllText(args[2]));
+                    schema.ExecuteNonQuery();
+                }
+            }
+            TcpListener listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
+            listener.Start();
+            Console.WriteLine("SQL Server stand-in listening on 127.0.0.1," + args[0] + " (database " + args[1] + ")");
+            while (true)
+            {
+                TcpClient client = listener.AcceptTcpClient();
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
+            }
+        }
+
+        private static void Serve(TcpClient client)
+        {
+            using (client)
+            {
+                TdsConnection tds = new TdsConnection(client.GetStream());
+                try
+                {
+                    byte type;
+                    byte[] message;
+                    while ((message = tds.ReadMessage(out type)) != null)
+                    {
+                        switch (type)
+                        {
+                            case TdsConnection.PreLogin: tds.WritePreLoginResponse(); break;
+                            case TdsConnection.Login7: tds.WriteLoginAck(); break;
+                            case TdsConnection.Attention: tds.WriteDone(0xFD, 0x20, 0, -1); break;
+                            case TdsConnection.SqlBatch:
+                                Execute(tds, TdsConnection.ReadBatch(message), new List<TdsParameter>(), false);
+                                break;
+                            case TdsConnection.Rpc:
+                                List<TdsParameter> parameters;
+                                try
+                                {
+                                    parameters = TdsConnection.ReadRpc(message);
+                                }
+                                catch (Exception e)
+                                {
+                                    tds.WriteError(50000, e.Message);
+                                    tds.WriteDone(0xFD, 0x02, 0, -1);
+                                    break;
+                                }
+                                Execute(tds, (string)parameters[0].Value, parameters.Skip(2).ToList(), true);
+                                break;
+                            default:
+                                tds.WriteError(50000, "Message type " + type + " is not supported.");
+                                tds.WriteDone(0xFD, 0x02, 0, -1);
+                                break;
+                        }
+                        tds.Flush();
+                    }
+                }
+                catch (IOException)
+                {
+                }
+            }
+        }
+
+        /// <summary>Runs the statement and writes its results, or the error, as SQL Server would.</summary>
+        private static void Execute(TdsConnection tds, string sql, List<TdsParameter> parameters, bool rpc)
+        {
+            int done = rpc ? 0xFF : 0xFD;
+            string verb = Regex.Match(sql, @"^\s*(\w+)").Groups[1].Value.ToUpperInvariant();
+            int command = verb == "SELECT" ? 0xC1 : verb == "INSERT" ? 0xC3 : verb == "DELETE" ? 0xC4 : verb == "UPDATE" ? 0xC5 : 0;
+            try
+            {
+                lock (_db)
+                {
+                    using (SqliteCommand cmd = _db.CreateCommand())
+                    {
+                        cmd.CommandText = Translate(sql);
+                        foreach (Match m in Regex.Matches(cmd.CommandText, @"(?<!@)@\w+"))
+                        {
+                            if (cmd.Parameters.Contains(m.Value)) continue;
+                            TdsParameter p = parameters.FirstOrDefault(x => string.Equals(x.Name, m.Value, StringComparison.OrdinalIgnoreCase));
+                            if (p == null) throw new InvalidOperationException("Must declare the scalar variable \"" + m.Value + "\".");
+                            object value = p.Value is DateTime ? ((DateTime)p.Value).ToString(DateFormat, CultureInfo.InvariantCulture) : p.Value;
+                            cmd.Parameters.AddWithValue(m.Value, value);
+                        }
+                        using (SqliteDataReader reader = cmd.ExecuteReader())
+                        {
+                            if (reader.FieldCount > 0)
+                            {
+                                List<object[]> rows = new List<object[]>();
+                                List<Column> columns = Enumerable.Range(0, reader.FieldCount)
+                                    .Select(i => new Column { Name = reader.GetName(i), Kind = ColumnKind.NVarChar }).ToList();
+                                bool[] typed = new bool[columns.Count];
+                                while (reader.Read())
+                                {
+                                    object[] row = new object[reader.FieldCount];
+                                    reader.GetValues(row);
+                                    for (int i = 0; i < columns.Count; i++)
+                                        if (!typed[i] && !(row[i] is DBNull)) typed[i] = SetKind(columns[i], reader.GetDataTypeName(i));
+                                    rows.Add(row);
+                                }
+                                tds.WriteColumns(columns);
+                                foreach (object[] row in rows) tds.WriteRow(columns, row);
+                                tds.WriteDone(done, 0, command, rows.Count);
+                            }
+                            else
+                            {
+                                tds.WriteDone(done, 0, command, reader.RecordsAffected);
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception e) when (e is SqliteException || e is InvalidOperationException || e is FormatException)
+            {
+                tds.WriteError(e is SqliteException ? 102 : 137, e.Message);
+                tds.WriteDone(done, 0x02, command, -1);
+            }
+            if (rpc)
+            {
+                tds.WriteReturnStatus(0);
+                tds.WriteDone(0xFE, 0, 0, -1);
+            }
+        }
+
+        /// <summary>Types a result column from the declared type of its table column, or else from its value.</summary>
+        private static bool SetKind(Column column, string declared)
+        {
+            string type = declared.ToUpperInvariant();
+            Match scale = Regex.Match(type, @"\(\s*\d+\s*,\s*(\d+)\s*\)");
+            if (type.Contains("INT")) column.Kind = ColumnKind.Int;
+            else if (type.StartsWith("DATE")) column.Kind = ColumnKind.DateTime;
+            else if (type.StartsWith("DECIMAL") || type.StartsWith("NUMERIC") || type.Contains("MONEY"))
+            {
+                column.Kind = ColumnKind.Decimal;
+                column.Scale = (byte)(scale.Success ? int.Parse(scale.Groups[1].Value) : type.Contains("MONEY") ? 4 : 0);
+            }
+            else if (type == "REAL" || type.StartsWith("FLOAT")) column.Kind = ColumnKind.Float;
+            return true;
+        }
+
+        /// <summary>Turns the T-SQL that the program and its schema use into SQLite's dialect.</summary>
+        public static string Translate(string sql)
+        {
+            sql = Regex.Replace(sql, @"\bint\s+IDENTITY\s*\(\s*1\s*,\s*1\s*\)\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\b(nvarchar|nchar|varchar|char)\s*\(\s*(\d+|max)\s*\)", "$1 COLLATE NOCASE", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bN'", "'");
+            sql = Regex.Replace(sql, @"\bdatediff\s*\(\s*(\w+)\s*,", "datediff('$1',", RegexOptions.IgnoreCase);
+            Match top = Regex.Match(sql, @"^\s*SELECT\s+TOP\s+\(?(\d+)\)?\s", RegexOptions.IgnoreCase);
+            if (top.Success)
+                sql = "SELECT " + sql.Substring(top.Length).TrimEnd().TrimEnd(';') + " LIMIT " + top.Groups[1].Value;
+            return sql;
+        }
+
+        /// <summary>T-SQL's datediff: the number of unit boundaries crossed from start to end.</summary>
+        private static int? DateDiff(string unit, object start, object end)
+        {
+            if (start == null || end == null) return null;
+            DateTime a = DateTime.Parse(start.ToString(), CultureInfo.InvariantCulture);
+            DateTime b = DateTime.Parse(end.ToString(), CultureInfo.InvariantCulture);
+            switch (unit.ToLowerInvariant())
+            {
+                case "yy": case "yyyy": case "year": return b.Year - a.Year;
+                case "m": case "mm": case "month": return (b.Year - a.Year) * 12 + b.Month - a.Month;
+                case "d": case "dd": case "day": return (b.Date - a.Date).Days;
+                default: throw new FormatException("datediff: unit " + unit + " is not supported.");
+            }
+        }
+    }
+}
