@@ -2,7 +2,7 @@
 // SqlClient (no encryption, any SQL login) and hands each statement, turned from T-SQL into
 // SQLite's dialect, to a SQLite database file, which it creates from the schema file when the
 // file doesn't exist yet.
-// Usage: dotnet SqlServer.dll PORT DATABASE_FILE SCHEMA_FILE
+// Usage: dotnet SqlServer.dll PORT DATABASE_FILE SCHEMA_FILE (port 0: a free port, printed at start)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -43,7 +43,7 @@ namespace SqlServerStandIn
             }
             TcpListener listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
             listener.Start();
-            Console.WriteLine("SQL Server stand-in listening on 127.0.0.1," + args[0] + " (database " + args[1] + ")");
+            Console.WriteLine("SQL Server stand-in listening on 127.0.0.1," + ((IPEndPoint)listener.LocalEndpoint).Port + " (database " + args[1] + ")");
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();
@@ -163,7 +163,7 @@ namespace SqlServerStandIn
         private static bool SetKind(Column column, string declared)
         {
             string type = declared.ToUpperInvariant();
-            Match scale = Regex.Match(type, @"\(\s*\d+\s*,\s*(\d+)\s*\)");
+            Match scale = Regex.Match(type, @"_\d+_(\d+)$");
             if (type.Contains("INT")) column.Kind = ColumnKind.Int;
             else if (type.StartsWith("DATE")) column.Kind = ColumnKind.DateTime;
             else if (type.StartsWith("DECIMAL") || type.StartsWith("NUMERIC") || type.Contains("MONEY"))
@@ -180,6 +180,8 @@ namespace SqlServerStandIn
         {
             sql = Regex.Replace(sql, @"\bint\s+IDENTITY\s*\(\s*1\s*,\s*1\s*\)\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\b(nvarchar|nchar|varchar|char)\s*\(\s*(\d+|max)\s*\)", "$1 COLLATE NOCASE", RegexOptions.IgnoreCase);
+            // SQLite reports a declared type without its "(p,s)", so the scale is kept in the name.
+            sql = Regex.Replace(sql, @"\b(decimal|numeric)\s*\(\s*(\d+)\s*,\s*(\d+)\s*\)", "$1_$2_$3", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bN'", "'");
             sql = Regex.Replace(sql, @"\bdatediff\s*\(\s*(\w+)\s*,", "datediff('$1',", RegexOptions.IgnoreCase);
             Match top = Regex.Match(sql, @"^\s*SELECT\s+TOP\s+\(?(\d+)\)?\s", RegexOptions.IgnoreCase);
