@@ -1,5 +1,6 @@
 // Stand-in for the Idcwest framework library (not to be had): the configuration members that the
-// project calls, read from the application's own config file (web.config, or app.config).
+// project calls, read from the application's own config file (web.config, or the program's
+// .config file).
 using System;
 using System.Configuration;
 using System.Data.Common;
@@ -18,10 +19,17 @@ namespace Idcwest.Configuration
 
     public static class Config
     {
+        // The application's config file, read directly: under Mono, ConfigurationManager finds no
+        // settings once System.Web (its cache) has been used outside ASP.NET.
+        private static readonly System.Configuration.Configuration File = ConfigurationManager.OpenMappedExeConfiguration(
+            new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile },
+            ConfigurationUserLevel.None);
+
         /// <summary>The appSettings value of key, or null.</summary>
         public static string AppSettings(string key)
         {
-            return ConfigurationManager.AppSettings[key];
+            KeyValueConfigurationElement setting = File.AppSettings.Settings[key];
+            return setting == null ? null : setting.Value;
         }
 
         /// <summary>
@@ -35,7 +43,7 @@ namespace Idcwest.Configuration
             entry.ConnectionString = AppSettings(table);
             TableSection section = new TableSection();
             section.ProviderType = (string)entry["providerType"];
-            section.ConnectionString = ConfigurationManager.ConnectionStrings[(string)entry["connectionStringName"]].ConnectionString;
+            section.ConnectionString = File.ConnectionStrings.ConnectionStrings[(string)entry["connectionStringName"]].ConnectionString;
             section.EnableCaching = Convert.ToBoolean((string)entry["enableCaching"]);
             section.CacheDuration = Convert.ToInt32((string)entry["cacheDuration"]);
             section.PageSize = Convert.ToInt32((string)entry["pageSize"]);

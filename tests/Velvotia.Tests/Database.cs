@@ -36,7 +36,6 @@ namespace Velvotia.Tests
             config.ConnectionStrings.ConnectionStrings["Velvotia"].ConnectionString =
                 "Data Source=127.0.0.1," + port + ";User ID=sa;Password=velvotia;Encrypt=false";
             config.Save();
-            ConfigurationManager.RefreshSection("connectionStrings");
         }
 
         public void Dispose()
