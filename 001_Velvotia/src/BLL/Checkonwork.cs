@@ -236,7 +236,7 @@ namespace Velvotia.BLL
             }
             else
             {
-                data = GetFromDALTable(DataProvider.Checkonwork.GetById(userid));
+                data = GetFromDALTable(DataProvider.Checkonwork.GetByUserid(userid));
             }
 
             return data;

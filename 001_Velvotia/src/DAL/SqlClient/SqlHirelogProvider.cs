@@ -83,7 +83,7 @@ namespace Velvotia.DAL.SqlClient
         if (!string.IsNullOrEmpty(findExp))
           sql += findExp;
 
-        sql += " ORDER BY" + sortExpression;
+        sql += " ORDER BY " + sortExpression;
 
         SqlCommand cmd = new SqlCommand(sql, conn);
         cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
@@ -110,7 +110,7 @@ namespace Velvotia.DAL.SqlClient
     {
       using (SqlConnection conn = new SqlConnection(ConnectionString))
       {
-        SqlCommand cmd = new SqlCommand("SELECT * FROM T_Hirelog WHERE ID=@ID", conn);
+        SqlCommand cmd = new SqlCommand("SELECT T_Hirelog.*, T_Househire.Area, T_Househire.Address, T_Househire.Linkman, T_Househire.Bphone FROM T_Househire RIGHT OUTER JOIN T_Hirelog ON T_Househire.ID = T_Hirelog.Hireid WHERE T_Hirelog.ID=@ID", conn);
         cmd.Parameters.Add("@ID", SqlDbType.Int).Value = id;
 
         conn.Open();

@@ -60,16 +60,7 @@ namespace Velvotia.DAL.SqlClient
         }
         public override List<HiresuccTable> GetHiresuccs(string findExp, string sortExpression, int startRowIndex, int maximumRows)
         {
-            using (SqlConnection connection = new SqlConnection(ConnectionString))
-            {
-
-                if (String.IsNullOrEmpty(sortExpression))
-                    sortExpression = " ID DESC";
-                SqlCommand cmd = new SqlCommand("SELECT * FROM T_Hiresucc ORDER BY " + sortExpression, connection);
-
-                connection.Open();
-                return GetListFromReader(ExecuteReader(cmd));
-            }
+            return GetHireAndSuccs("", 0, sortExpression, startRowIndex, maximumRows);
         }
 
         public override List<HiresuccTable> GetHireAndSuccs(string findExp, int deptID, string sortExpression, int startRowIndex, int maximumRows)

@@ -150,7 +150,7 @@ namespace Velvotia.DAL.SqlClient
                 conn.Open();
                 int result = this.ExecuteNonQuery(cmd);
 
-                return result == 1;
+                return result > 0;
             }
         }
 

@@ -153,7 +153,7 @@ namespace Velvotia.DAL.SqlClient
                 SqlCommand cmd = new SqlCommand("DELETE FROM T_Housesale WHERE Satus=3", conn);
                 conn.Open();
                 int res = ExecuteNonQuery(cmd);
-                return (res == 1);
+                return (res > 0);
             }
         }
         /// <summary>

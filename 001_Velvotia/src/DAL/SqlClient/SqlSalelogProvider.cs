@@ -157,7 +157,7 @@ namespace Velvotia.DAL.SqlClient
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
                 SqlCommand cmd = new SqlCommand(
-                    "SELECT * FROM T_Salelog WHERE ID=@ID", conn);
+                    "SELECT T_Salelog.*, T_Housesale.Area, T_Housesale.Address, T_Housesale.Linkman, T_Housesale.Bphone FROM T_Housesale RIGHT OUTER JOIN T_Salelog ON T_Housesale.ID = T_Salelog.Salseid WHERE T_Salelog.ID=@ID", conn);
 
                 cmd.Parameters.Add("@ID", SqlDbType.Int).Value = id;
                 

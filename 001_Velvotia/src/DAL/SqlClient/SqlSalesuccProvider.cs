@@ -83,16 +83,7 @@ namespace Velvotia.DAL.SqlClient
         /// <returns>成交情况列表</returns>
 		public override List<SalesuccTable> GetSalesuccs(string findExp, string sortExpression, int startRowIndex, int maximumRows)
 		{
-			 using (SqlConnection conn = new SqlConnection(ConnectionString))
-			{
-                if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
-                    sortExpression = " ID DESC";
-                SqlCommand comm = new SqlCommand("SELECT * FROM T_Salesucc ORDER BY " + sortExpression, conn);
-
-				conn.Open();
-				IDataReader reader = ExecuteReader(comm);
-				return GetListFromReader(reader);
-			}
+            return GetSaleAndSuccs("", 0, sortExpression, startRowIndex, maximumRows);
 		}
         
         /// <summary>
@@ -121,7 +112,7 @@ namespace Velvotia.DAL.SqlClient
                 if (!string.IsNullOrEmpty(findExp))
                     sql += findExp;
                 if (deptID != 0)
-                    sql += " AND DeptID=@DeptID ";
+                    sql += " AND (T_HouseSale.DeptID=@DeptID OR T_SaleAgreement.DeptID=@DeptID)";
 
                 sql += " ORDER BY " + sortExpression;
                 SqlCommand comm = new SqlCommand(sql, conn);
