@@ -14,6 +14,7 @@ namespace Velvotia.Tests
     public class Database : IDisposable
     {
         private readonly Process _server;
+        private readonly string _file;
 
         public Database()
         {
@@ -24,9 +25,9 @@ namespace Velvotia.Tests
             string configuration = new DirectoryInfo(testDir).Parent.Name;
             string server = Path.Combine(root, "stubs", "SqlServer", "bin", configuration, "net10.0", "SqlServer.dll");
             string schema = Path.Combine(root, "001_Velvotia", "db", "schema.sql");
-            string file = Path.Combine(Path.GetTempPath(), "velvotia-test-" + Guid.NewGuid().ToString("N") + ".db");
+            _file = Path.Combine(Path.GetTempPath(), "velvotia-test-" + Guid.NewGuid().ToString("N") + ".db");
 
-            _server = Process.Start(new ProcessStartInfo("dotnet", string.Format("\"{0}\" 0 \"{1}\" \"{2}\"", server, file, schema))
+            _server = Process.Start(new ProcessStartInfo("dotnet", string.Format("\"{0}\" 0 \"{1}\" \"{2}\"", server, _file, schema))
                 { UseShellExecute = false, RedirectStandardOutput = true });
             string port = Regex.Match(_server.StandardOutput.ReadLine(), @"127\.0\.0\.1,(\d+)").Groups[1].Value;
 
@@ -42,6 +43,7 @@ namespace Velvotia.Tests
         {
             _server.Kill();
             _server.WaitForExit();
+            File.Delete(_file);
         }
     }
 

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Velvotia.BLL;
 using Xunit;
