@@ -53,13 +53,16 @@ namespace Velvotia.Tests
             Assert.True(Househire.Restore(kept.ID));
             Assert.Equal(1, Househire.GetById(kept.ID).Satus);
             Assert.True(Househire.DeleteSatus(deleted.ID));
+            Assert.Null(Househire.GetById(deleted.ID));
             Assert.True(Househire.DelAllRecycle());
             Assert.Empty(Househire.GetHousehires(null, 3, "", 0, 1000));
             Assert.NotNull(Househire.GetById(kept.ID));
 
-            Housesale restored = Data.NewHousesale(), sale1 = Data.NewHousesale(), sale2 = Data.NewHousesale();
-            Assert.True(Housesale.RecycleIn(restored.ID) && Housesale.RecycleIn(sale1.ID) && Housesale.RecycleIn(sale2.ID));
+            Housesale restored = Data.NewHousesale(), sale1 = Data.NewHousesale(), sale2 = Data.NewHousesale(), sale3 = Data.NewHousesale();
+            Assert.True(Housesale.RecycleIn(restored.ID) && Housesale.RecycleIn(sale1.ID) && Housesale.RecycleIn(sale2.ID) && Housesale.RecycleIn(sale3.ID));
             Assert.True(Housesale.Restore(restored.ID));
+            Assert.True(Housesale.DeleteSatus(sale3.ID));
+            Assert.Null(Housesale.GetById(sale3.ID));
             Assert.True(Housesale.DelAllRecycle());
             Assert.Empty(Housesale.GetHousesales(null, 3, "", 0, 1000));
             Assert.Equal(1, Housesale.GetById(restored.ID).Satus);
