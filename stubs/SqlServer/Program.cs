@@ -132,7 +132,11 @@ namespace SqlServerStandIn
                                     object[] row = new object[reader.FieldCount];
                                     reader.GetValues(row);
                                     for (int i = 0; i < columns.Count; i++)
-                                        if (!typed[i] && !(row[i] is DBNull)) typed[i] = SetKind(columns[i], reader.GetDataTypeName(i));
+                                        if (!typed[i] && !(row[i] is DBNull))
+                                        {
+                                            SetKind(columns[i], reader.GetDataTypeName(i));
+                                            typed[i] = true;
+                                        }
                                     rows.Add(row);
                                 }
                                 tds.WriteColumns(columns);
@@ -160,7 +164,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Types a result column from the declared type of its table column, or else from its value.</summary>
-        private static bool SetKind(Column column, string declared)
+        private static void SetKind(Column column, string declared)
         {
             string type = declared.ToUpperInvariant();
             Match scale = Regex.Match(type, @"_\d+_(\d+)$");
@@ -171,8 +175,6 @@ namespace SqlServerStandIn
                 column.Kind = ColumnKind.Decimal;
                 column.Scale = (byte)(scale.Success ? int.Parse(scale.Groups[1].Value) : type.Contains("MONEY") ? 4 : 0);
             }
-            else if (type == "REAL" || type.StartsWith("FLOAT")) column.Kind = ColumnKind.Float;
-            return true;
         }
 
         /// <summary>Turns the T-SQL that the program and its schema use into SQLite's dialect.</summary>

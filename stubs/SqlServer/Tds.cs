@@ -15,7 +15,7 @@ namespace SqlServerStandIn
         public object Value;
     }
 
-    public enum ColumnKind { Int, Decimal, DateTime, Float, NVarChar }
+    public enum ColumnKind { Int, Decimal, DateTime, NVarChar }
 
     public class Column
     {
@@ -175,7 +175,6 @@ namespace SqlServerStandIn
                     case ColumnKind.Int: Byte(0x26); Byte(4); break;
                     case ColumnKind.Decimal: Byte(0x6A); Byte(17); Byte(38); Byte(column.Scale); break;
                     case ColumnKind.DateTime: Byte(0x6F); Byte(8); break;
-                    case ColumnKind.Float: Byte(0x6D); Byte(8); break;
                     default: Byte(0xE7); UShort(0xFFFF); Bytes(Collation); break;
                 }
                 BVarChar(column.Name);
@@ -209,10 +208,6 @@ namespace SqlServerStandIn
                         DateTime t = value is DateTime ? (DateTime)value : DateTime.Parse(value.ToString());
                         Byte(8); Int((t.Date - BaseDate).Days);
                         Int((int)Math.Round(t.TimeOfDay.Ticks * 300.0 / TimeSpan.TicksPerSecond));
-                        break;
-                    case ColumnKind.Float:
-                        if (isNull) { Byte(0); break; }
-                        Byte(8); Bytes(BitConverter.GetBytes(Convert.ToDouble(value)));
                         break;
                     default:
                         if (isNull) { Long(-1); break; }
@@ -281,15 +276,6 @@ namespace SqlServerStandIn
                     if (length == 0) return DBNull.Value;
                     byte[] b = r.ReadBytes(length);
                     return length == 1 ? b[0] : length == 2 ? BitConverter.ToInt16(b, 0) : length == 4 ? (object)BitConverter.ToInt32(b, 0) : BitConverter.ToInt64(b, 0);
-                case 0x68: // BITN
-                    r.ReadByte();
-                    length = r.ReadByte();
-                    return length == 0 ? DBNull.Value : (object)(r.ReadByte() != 0);
-                case 0x6D: // FLTN
-                    r.ReadByte();
-                    length = r.ReadByte();
-                    if (length == 0) return DBNull.Value;
-                    return length == 4 ? r.ReadSingle() : (object)r.ReadDouble();
                 case 0x6A: case 0x6C: // DECIMALN, NUMERICN
                     r.ReadByte(); r.ReadByte();
                     byte scale = r.ReadByte();
@@ -305,29 +291,26 @@ namespace SqlServerStandIn
                     r.ReadByte();
                     length = r.ReadByte();
                     if (length == 0) return DBNull.Value;
-                    if (length == 4)
-                        return BaseDate.AddDays(r.ReadUInt16()).AddMinutes(r.ReadUInt16());
                     return BaseDate.AddDays(r.ReadInt32()).AddTicks((long)Math.Round(r.ReadUInt32() * (double)TimeSpan.TicksPerSecond / 300));
-                case 0xE7: case 0xEF: case 0xA7: case 0xAF: // NVARCHAR, NCHAR, VARCHAR, CHAR
+                case 0xE7: // NVARCHAR
                     int max = r.ReadUInt16();
                     r.ReadBytes(5);
-                    Encoding encoding = type == 0xE7 || type == 0xEF ? Encoding.Unicode : Encoding.Latin1;
                     if (max == 0xFFFF)
                     {
                         if (r.ReadUInt64() == ulong.MaxValue) return DBNull.Value;
                         MemoryStream text = new MemoryStream();
                         for (int chunk = r.ReadInt32(); chunk > 0; chunk = r.ReadInt32())
                             text.Write(r.ReadBytes(chunk), 0, chunk);
-                        return encoding.GetString(text.ToArray());
+                        return Encoding.Unicode.GetString(text.ToArray());
                     }
                     length = r.ReadUInt16();
-                    return length == 0xFFFF ? DBNull.Value : (object)encoding.GetString(r.ReadBytes(length));
-                case 0x63: case 0x23: // NTEXT, TEXT
+                    return length == 0xFFFF ? DBNull.Value : (object)Encoding.Unicode.GetString(r.ReadBytes(length));
+                case 0x63: // NTEXT
                     r.ReadInt32();
                     r.ReadBytes(5);
                     length = r.ReadInt32();
                     if (length < 0) return DBNull.Value;
-                    return (type == 0x63 ? Encoding.Unicode : Encoding.Latin1).GetString(r.ReadBytes(length));
+                    return Encoding.Unicode.GetString(r.ReadBytes(length));
                 default:
                     throw new NotSupportedException("Parameter type 0x" + type.ToString("X2") + " is not supported.");
             }
