@@ -1,7 +1,7 @@
 // Stand-in for SQL Server, which can't run here: it listens on 127.0.0.1, speaks TDS 7.4 to
 // SqlClient (no encryption, any SQL login) and hands each statement, turned from T-SQL into
 // SQLite's dialect, to a SQLite database file, which it creates from the schema file when the
-// file doesn't exist yet.
+// file doesn't exist yet. A transaction holds the database for its connection until it ends.
 // Usage: dotnet SqlServer.dll PORT DATABASE_FILE SCHEMA_FILE (port 0: a free port, printed at start)
 using System;
 using System.Collections.Generic;
@@ -20,6 +20,7 @@ namespace SqlServerStandIn
     {
         private const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
         private static SqliteConnection _db;
+        private static long _lastTransaction;
 
         public static int Main(string[] args)
         {
@@ -53,6 +54,7 @@ namespace SqlServerStandIn
 
         private static void Serve(TcpClient client)
         {
+            long transaction = 0;
             using (client)
             {
                 TdsConnection tds = new TdsConnection(client.GetStream());
@@ -84,6 +86,27 @@ namespace SqlServerStandIn
                                 }
                                 Execute(tds, (string)parameters[0].Value, parameters.Skip(2).ToList(), true);
                                 break;
+                            case TdsConnection.TransactionManager:
+                                int request = BitConverter.ToUInt16(message, BitConverter.ToInt32(message, 0));
+                                if (request == TdsConnection.BeginTransaction && transaction == 0)
+                                {
+                                    Monitor.Enter(_db);
+                                    Run("BEGIN");
+                                    transaction = Interlocked.Increment(ref _lastTransaction);
+                                    tds.WriteTransaction(request, transaction);
+                                }
+                                else if ((request == TdsConnection.CommitTransaction || request == TdsConnection.RollbackTransaction) && transaction != 0)
+                                {
+                                    EndTransaction(request == TdsConnection.CommitTransaction ? "COMMIT" : "ROLLBACK");
+                                    tds.WriteTransaction(request, transaction);
+                                    transaction = 0;
+                                }
+                                else
+                                {
+                                    tds.WriteError(50000, "Transaction request " + request + " is not supported here.");
+                                    tds.WriteDone(0xFD, 0x02, 0, -1);
+                                }
+                                break;
                             default:
                                 tds.WriteError(50000, "Message type " + type + " is not supported.");
                                 tds.WriteDone(0xFD, 0x02, 0, -1);
@@ -95,6 +118,32 @@ namespace SqlServerStandIn
                 catch (IOException)
                 {
                 }
+                finally
+                {
+                    if (transaction != 0) EndTransaction("ROLLBACK");
+                }
+            }
+        }
+
+        private static void Run(string sql)
+        {
+            using (SqliteCommand cmd = _db.CreateCommand())
+            {
+                cmd.CommandText = sql;
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Commits or rolls back the open transaction and lets other connections at the database.</summary>
+        private static void EndTransaction(string sql)
+        {
+            try
+            {
+                Run(sql);
+            }
+            finally
+            {
+                Monitor.Exit(_db);
             }
         }
 
@@ -186,6 +235,8 @@ namespace SqlServerStandIn
             sql = Regex.Replace(sql, @"\b(decimal|numeric)\s*\(\s*(\d+)\s*,\s*(\d+)\s*\)", "$1_$2_$3", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bN'", "'");
             sql = Regex.Replace(sql, @"\bdatediff\s*\(\s*(\w+)\s*,", "datediff('$1',", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bSCOPE_IDENTITY\s*\(\s*\)", "last_insert_rowid()", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bOFFSET\s+(@?\w+)\s+ROWS\s+FETCH\s+NEXT\s+(@?\w+)\s+ROWS\s+ONLY", "LIMIT $2 OFFSET $1", RegexOptions.IgnoreCase);
             Match top = Regex.Match(sql, @"^\s*SELECT\s+TOP\s+\(?(\d+)\)?\s", RegexOptions.IgnoreCase);
             if (top.Success)
                 sql = "SELECT " + sql.Substring(top.Length).TrimEnd().TrimEnd(';') + " LIMIT " + top.Groups[1].Value;

@@ -26,7 +26,8 @@ namespace SqlServerStandIn
 
     public class TdsConnection
     {
-        public const byte SqlBatch = 0x01, Rpc = 0x03, Attention = 0x06, Login7 = 0x10, PreLogin = 0x12;
+        public const byte SqlBatch = 0x01, Rpc = 0x03, Attention = 0x06, TransactionManager = 0x0E, Login7 = 0x10, PreLogin = 0x12;
+        public const int BeginTransaction = 5, CommitTransaction = 7, RollbackTransaction = 8;
         private static readonly DateTime BaseDate = new DateTime(1900, 1, 1);
         // Latin1_General, case-insensitive (LCID 1033, sort id 52): SQL Server's default collation.
         private static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
@@ -139,6 +140,18 @@ namespace SqlServerStandIn
         {
             Byte(0xE3); UShort(1 + 1 + newValue.Length * 2 + 1 + oldValue.Length * 2);
             Byte(type); BVarChar(newValue); BVarChar(oldValue);
+        }
+
+        /// <summary>
+        /// Answer to a transaction request: ENVCHANGE 8 (begun) with the new descriptor, or 9 or 10
+        /// (committed, rolled back) with the old one, then DONE.
+        /// </summary>
+        public void WriteTransaction(int request, long descriptor)
+        {
+            Byte(0xE3); UShort(1 + 1 + 8 + 1);
+            if (request == BeginTransaction) { Byte(8); Byte(8); Long(descriptor); Byte(0); }
+            else { Byte(request == CommitTransaction ? 9 : 10); Byte(0); Byte(8); Long(descriptor); }
+            WriteDone(0xFD, 0, 0, -1);
         }
 
         /// <summary>DONE (0xFD), DONEPROC (0xFE) or DONEINPROC (0xFF); a count of -1 is left out.</summary>
