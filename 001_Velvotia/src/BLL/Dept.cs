@@ -237,7 +237,7 @@ namespace Velvotia.BLL
                 data = GetById(id);
             }
 
-            return data._detpName;
+            return data == null ? null : data._detpName;
         }
         /// <summary>
         /// Converts a DeptTable to  Dept

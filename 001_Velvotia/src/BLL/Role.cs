@@ -207,8 +207,7 @@ namespace Velvotia.BLL
         }
 
         /// <summary>
-        /// An unknown id makes GetById return null, and reading _roleName then throws
-        /// NullReferenceException.
+        /// An unknown id makes GetById return null, and the name is then null too.
         /// </summary>
         public static string GetNameById(int id)
         {
@@ -221,7 +220,7 @@ namespace Velvotia.BLL
             else
                 result = GetById(id);
 
-            return result._roleName;
+            return result == null ? null : result._roleName;
         }
 
         /// <summary>

@@ -363,7 +363,7 @@ namespace Velvotia.BLL
                 item = (User)Cache[cacheKey];
             else
                 item = GetById(userid);
-            return item._fullname;
+            return item == null ? null : item._fullname;
         }
         #endregion
 
