@@ -16,6 +16,7 @@ namespace Velvotia.Tests
             Assert.Equal(Dept.GetDepts(null, "", 0, 0).Count, Dept.GetDeptsCount(null));
             Assert.True(Dept.Update(id, "道里分部", "搬迁"));
             Assert.Equal("道里分部", Dept.GetNameById(id));
+            Assert.Null(Dept.GetNameById(-1));
             Assert.True(Dept.Delete(id));
             Assert.Null(Dept.GetById(id));
         }

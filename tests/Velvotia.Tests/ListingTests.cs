@@ -11,8 +11,11 @@ namespace Velvotia.Tests
         [Fact]
         public void RentalListings_AreWrittenListedAndRemoved()
         {
-            Househire h = Data.NewHousehire();
+            Househire older = Data.NewHousehire(), h = Data.NewHousehire();
             Assert.Equal(h.ID, Househire.GetNumHousehires(null, 1).Single().ID);
+            Assert.Equal(older.ID, Househire.GetNumHousehires(" AND ID=" + older.ID, 5).Single().ID);
+            Assert.Equal(older.ID, Househire.GetHousehires(null, 1, "ID DESC", 1, 1).Single().ID);
+            Assert.Equal(1, Househire.GetHousehiresCount(" AND ID=" + h.ID));
             Assert.Equal(new[] { 1, 2, 3 }.Sum(satus => Househire.GetHousehires(null, satus, "", 0, 1000).Count), Househire.GetHousehiresCount(null));
 
             Assert.True(Househire.Update(h.ID, h.Area, h.Source, h.Sphone, h.Address, 6, h.Hx, h.Mj, h.Jfyear, h.Zhuangxiu, 2500m, 0, h.Ptss, h.Sysm,
@@ -29,9 +32,12 @@ namespace Velvotia.Tests
         [Fact]
         public void SaleListings_AreWrittenListedAndRemoved()
         {
-            Housesale h = Data.NewHousesale();
+            Housesale older = Data.NewHousesale(), h = Data.NewHousesale();
             Assert.Equal(new object[] { "南北", 3, 18, 120.75m, 850000m, Data.Added }, new object[] { h.Fwcx, h.Lc, h.Lczs, h.Mj, h.Hireprice, h.Adddate });
             Assert.Equal(h.ID, Housesale.GetNumHousesales(null, 1).Single().ID);
+            Assert.Equal(older.ID, Housesale.GetNumHousesales(" AND ID=" + older.ID, 5).Single().ID);
+            Assert.Equal(older.ID, Housesale.GetHousesales(null, 1, "ID DESC", 1, 1).Single().ID);
+            Assert.Equal(1, Housesale.GetHousesalesCount(" AND ID=" + h.ID));
             Assert.Equal(new[] { 1, 2, 3 }.Sum(satus => Housesale.GetHousesales(null, satus, "", 0, 1000).Count), Housesale.GetHousesalesCount(null));
 
             Assert.True(Housesale.Update(h.ID, h.Area, h.Source, h.Sphone, h.Address, "东西", h.Lc, h.Lczs, h.Hx, h.Mj, h.Jfyear, h.Zhuangxiu, 800000m,

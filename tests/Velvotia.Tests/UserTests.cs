@@ -19,7 +19,11 @@ namespace Velvotia.Tests
                 new[] { user.Password, user.Fullname, user.DeptName, user.RoleName, user.Permession });
             Assert.Equal("张三", User.GetById(user.ID).Fullname);
             Assert.Equal("张三", User.GetNameByUserId(user.ID));
+            Assert.Null(User.GetNameByUserId(-1));
             Assert.Equal(User.GetUsers("", "", 0, 0).Count, User.GetUsersCount(null));
+            Assert.Equal(user.ID, User.GetUsers("T_User.ID=" + user.ID, "", 0, 0).Single().ID);
+            Assert.Single(User.GetUsers("", "", 0, 1));
+            Assert.Equal(1, User.GetUsersCount("T_User.ID=" + user.ID));
             Assert.Contains(User.GetInfoUsers(), u => u.ID == user.ID);
 
             Assert.True(User.Update(user.ID, user.Username, "new", "李四", "女", "139", 1, "店长", 1, 1, ""));
@@ -86,8 +90,12 @@ namespace Velvotia.Tests
             Assert.True(BLL.Role.IsExist(name));
             BLL.Role role = BLL.Role.GetRoles(null, "", 0, 1000).Single(r => r.RoleName == name);
             Assert.Equal(name, BLL.Role.GetNameById(role.ID));
+            Assert.Null(BLL.Role.GetNameById(-1));
             Assert.Equal("2,3", BLL.Role.GetById(role.ID).Permession);
             Assert.Equal(BLL.Role.GetRoles(null, "", 0, 1000).Count, BLL.Role.GetRolesCount(null));
+            Assert.Equal(role.ID, BLL.Role.GetRoles("ID=" + role.ID, "", 0, 1000).Single().ID);
+            Assert.Single(BLL.Role.GetRoles(null, "", 0, 1));
+            Assert.Equal(1, BLL.Role.GetRolesCount("ID=" + role.ID));
             Assert.True(BLL.Role.Update(role.ID, name, "门店店员", "3,6"));
 
             User member = Data.NewUser(0, role.ID);

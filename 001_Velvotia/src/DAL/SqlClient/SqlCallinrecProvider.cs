@@ -30,7 +30,7 @@ namespace Velvotia.DAL.SqlClient
             using (SqlConnection connection = new SqlConnection(ConnectionString))
             {
 
-                SqlCommand cmd = new SqlCommand("INSERT INTO T_Callinrec (ClientName,Phone,Sex,Callintype,DeptID,Callintime) VALUES (@ClientName,@Phone,@Sex,@Callintype,@DeptID,@Callintime)", connection);
+                SqlCommand cmd = new SqlCommand("INSERT INTO T_Callinrec (ClientName,Phone,Sex,Callintype,DeptID,Callintime) VALUES (@ClientName,@Phone,@Sex,@Callintype,@DeptID,@Callintime); SELECT CAST(SCOPE_IDENTITY() AS int)", connection);
                 cmd.Parameters.Add("@ClientName", SqlDbType.NVarChar).Value = table.ClientName;
                     cmd.Parameters.Add("@Phone", SqlDbType.NVarChar).Value = table.Phone;
                     cmd.Parameters.Add("@Sex", SqlDbType.NVarChar).Value = table.Sex;
@@ -39,7 +39,7 @@ namespace Velvotia.DAL.SqlClient
                     cmd.Parameters.Add("@Callintime", SqlDbType.DateTime).Value = table.Callintime;
                 
                 connection.Open();
-                int newId = ExecuteNonQuery(cmd);
+                int newId = (int)ExecuteScalar(cmd);
                 return newId;
             }
         }
@@ -90,10 +90,15 @@ namespace Velvotia.DAL.SqlClient
                 // An empty or non-matching sort falls back to newest first by ID.
                 if (string.IsNullOrEmpty(sortExpression) || !SortPattern.IsMatch(sortExpression))
                     sortExpression = " ID DESC";
+                if (!string.IsNullOrEmpty(findExp))
+                    findExp = " WHERE " + findExp;
+                string sql = "SELECT * FROM T_Callinrec" + findExp + " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                    sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
 
-                SqlCommand cmd = new SqlCommand("SELECT * FROM T_Callinrec ORDER BY " + sortExpression, connection);
-
-                
+                SqlCommand cmd = new SqlCommand(sql, connection);
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
 
                 connection.Open();
                 // The list is fully read before the using block closes the connection.
@@ -109,8 +114,13 @@ namespace Velvotia.DAL.SqlClient
                     sortExpression = " ID DESC";
 
                 // deptId is a parameter. Only the validated sort text is concatenated.
-                SqlCommand cmd = new SqlCommand("SELECT * FROM T_Callinrec WHERE DeptID=@DeptID ORDER BY " + sortExpression, connection);
+                string sql = "SELECT * FROM T_Callinrec WHERE DeptID=@DeptID ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                    sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                SqlCommand cmd = new SqlCommand(sql, connection);
                 cmd.Parameters.Add("@DeptID", SqlDbType.Int).Value = deptId;
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
 
 
                 connection.Open();
@@ -122,8 +132,9 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection connection = new SqlConnection(ConnectionString))
             {
-
-                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Callinrec", connection);
+                if (!string.IsNullOrEmpty(findExp))
+                    findExp = " WHERE " + findExp;
+                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Callinrec" + findExp, connection);
 
               
 

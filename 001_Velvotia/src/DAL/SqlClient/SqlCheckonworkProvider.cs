@@ -5,6 +5,7 @@ namespace Velvotia.DAL.SqlClient
     using System.Data;
     using System.Data.Common;
     using System.Data.SqlClient;
+    using System.Text.RegularExpressions;
     using Velvotia.DAL.Provider;
     using Velvotia.DAL.Table;
 
@@ -65,11 +66,16 @@ namespace Velvotia.DAL.SqlClient
             using (SqlConnection connection = new SqlConnection(ConnectionString))
             {
 
-                if (String.IsNullOrEmpty(sortExpression))
+                if (String.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
                     sortExpression = " ID DESC";
                 if (!String.IsNullOrEmpty(findExp))
                     findExp = " WHERE "+findExp;
-                SqlCommand cmd = new SqlCommand("SELECT * FROM T_Checkonwork " + findExp + " ORDER BY " + sortExpression, connection);
+                String sql = "SELECT * FROM T_Checkonwork " + findExp + " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                    sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                SqlCommand cmd = new SqlCommand(sql, connection);
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
 
                 connection.Open();
                 return GetListFromReader(ExecuteReader(cmd));
@@ -80,7 +86,9 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection connection = new SqlConnection(ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Checkonwork", connection);
+                if (!String.IsNullOrEmpty(findExp))
+                    findExp = " WHERE "+findExp;
+                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Checkonwork" + findExp, connection);
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 connection.Open();
                 return (int)ExecuteScalar(cmd);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 
 using Velvotia.Common;
 using Velvotia.DAL.Provider;
@@ -67,37 +68,43 @@ namespace Velvotia.DAL.SqlClient
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
                 conn.Open();
+                // One transaction: a failing step undoes the steps before it.
+                SqlTransaction tran = conn.BeginTransaction();
                 //修改租房合同的表
-                SqlCommand cmd = new SqlCommand("UPDATE T_HireAgreement SET DeptID=@ToId WHERE DeptID=@ID", conn);
+                SqlCommand cmd = new SqlCommand("UPDATE T_HireAgreement SET DeptID=@ToId WHERE DeptID=@ID", conn, tran);
                 cmd.Parameters.Add("@ToId", SqlDbType.Int).Value = toid;
                 cmd.Parameters.Add("@ID", SqlDbType.Int).Value = id;
                 ExecuteNonQuery(cmd);
                 //修改租房房源表
-                cmd = new SqlCommand("UPDATE T_Househire SET Deptid=@ToId WHERE Deptid=@ID", conn);
+                cmd = new SqlCommand("UPDATE T_Househire SET Deptid=@ToId WHERE Deptid=@ID", conn, tran);
                 cmd.Parameters.Add("@ToId", SqlDbType.Int).Value = toid;
                 cmd.Parameters.Add("@ID", SqlDbType.Int).Value = id;
                 ExecuteNonQuery(cmd);
                 //修改出售房源表
-                cmd = new SqlCommand("UPDATE T_Housesale SET Deptid=@ToId WHERE Deptid=@ID", conn);
+                cmd = new SqlCommand("UPDATE T_Housesale SET Deptid=@ToId WHERE Deptid=@ID", conn, tran);
                 cmd.Parameters.Add("@ToId", SqlDbType.Int).Value = toid;
                 cmd.Parameters.Add("@ID", SqlDbType.Int).Value = id;
                 ExecuteNonQuery(cmd);
                 //修改出售合同表
-                cmd = new SqlCommand("UPDATE T_SaleAgreement SET DeptID=@ToId WHERE DeptID=@ID", conn);
+                cmd = new SqlCommand("UPDATE T_SaleAgreement SET DeptID=@ToId WHERE DeptID=@ID", conn, tran);
                 cmd.Parameters.Add("@ToId", SqlDbType.Int).Value = toid;
                 cmd.Parameters.Add("@ID", SqlDbType.Int).Value = id;
                 ExecuteNonQuery(cmd);
                 //修改员工信息表
-                cmd = new SqlCommand("UPDATE T_User SET DeptID=@ToId WHERE DeptID=@ID", conn);
+                cmd = new SqlCommand("UPDATE T_User SET DeptID=@ToId WHERE DeptID=@ID", conn, tran);
                 cmd.Parameters.Add("@ToId", SqlDbType.Int).Value = toid;
                 cmd.Parameters.Add("@ID", SqlDbType.Int).Value = id;
                 ExecuteNonQuery(cmd);
                 //删除职位表信息
-                cmd = new SqlCommand("DELETE FROM T_Userrec WHERE DeptID=@ID", conn);
+                cmd = new SqlCommand("DELETE FROM T_Userrec WHERE DeptID=@ID", conn, tran);
                 cmd.Parameters.Add("@ID", SqlDbType.Int).Value = id;
                 ExecuteNonQuery(cmd);
                 //删除部门信息
-                return Delete(id);
+                cmd = new SqlCommand("DELETE FROM T_Dept WHERE ID=@ID", conn, tran);
+                cmd.Parameters.Add("@ID", SqlDbType.Int).Value = id;
+                bool res = (ExecuteNonQuery(cmd) == 1);
+                tran.Commit();
+                return res;
             }
         }
 
@@ -110,9 +117,16 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                if (string.IsNullOrEmpty(sortExpression))
+                if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
                     sortExpression = " ID DESC";
-                SqlCommand cmd = new SqlCommand("SELECT * FROM T_Dept ORDER BY " + sortExpression, conn);
+                if (!string.IsNullOrEmpty(findExp))
+                    findExp = " WHERE " + findExp;
+                string sql = "SELECT * FROM T_Dept" + findExp + " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                    sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                SqlCommand cmd = new SqlCommand(sql, conn);
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
                 conn.Open();
                 return GetListFromReader(ExecuteReader(cmd));
             }
@@ -122,7 +136,9 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Dept", conn);
+                if (!string.IsNullOrEmpty(findExp))
+                    findExp = " WHERE " + findExp;
+                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Dept" + findExp, conn);
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
                 return (int)ExecuteScalar(cmd);

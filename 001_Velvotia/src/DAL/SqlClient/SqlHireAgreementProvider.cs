@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 using Velvotia.DAL.Table;
 using Velvotia.DAL.Provider;
@@ -118,7 +119,7 @@ namespace Velvotia.DAL.SqlClient
                 {
                     strSql += " AND DeptID=@DeptID ";
                 }
-                if (string.IsNullOrEmpty(sortExpression))
+                if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
                 {
                     sortExpression = " ID DESC";
                 }
@@ -134,7 +135,7 @@ namespace Velvotia.DAL.SqlClient
         public override int GetHireAgreementsCount(string findExp)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString)) {
-                string sql = "SELECT COUNT(*) FROM T_HireAgreement";
+                string sql = "SELECT COUNT(*) FROM T_HireAgreement WHERE ID>0" + findExp;
                 SqlCommand cmd = new SqlCommand(sql, conn);
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
@@ -145,7 +146,7 @@ namespace Velvotia.DAL.SqlClient
         public override List<HireAgreementTable> GetNumHireAgreement(string findExp, int num)
         {
              using (SqlConnection conn = new SqlConnection(ConnectionString)) {
-                string sql = "SELECT TOP " + num + " * FROM T_HireAgreement ORDER BY ID DESC ";
+                string sql = "SELECT TOP " + num + " * FROM T_HireAgreement WHERE ID>0" + findExp + " ORDER BY ID DESC ";
                 SqlCommand cmd = new SqlCommand(sql, conn);
                 cmd.Parameters.Add("@FindExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();

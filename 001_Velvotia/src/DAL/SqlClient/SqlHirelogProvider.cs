@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Velvotia.Common;
 using Velvotia.DAL.Provider;
 using Velvotia.DAL.Table;
@@ -72,7 +73,7 @@ namespace Velvotia.DAL.SqlClient
     {
       using (SqlConnection conn = new SqlConnection(ConnectionString))
       {
-        if (string.IsNullOrEmpty(sortExpression))
+        if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
           sortExpression = " T_Hirelog.ID DESC";
 
         string sql = "SELECT T_Hirelog.Hireid, T_Househire.Area, T_Househire.Address,";
@@ -84,6 +85,8 @@ namespace Velvotia.DAL.SqlClient
           sql += findExp;
 
         sql += " ORDER BY " + sortExpression;
+        if (maximumRows > 0)
+          sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
 
         SqlCommand cmd = new SqlCommand(sql, conn);
         cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
@@ -98,7 +101,7 @@ namespace Velvotia.DAL.SqlClient
     {
       using (SqlConnection conn = new SqlConnection(ConnectionString))
       {
-        SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Hirelog", conn);
+        SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Househire RIGHT OUTER JOIN T_Hirelog ON T_Househire.ID = T_Hirelog.Hireid WHERE (T_Hirelog.Userid >0)" + findExp, conn);
         cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
 
         conn.Open();

@@ -5,6 +5,7 @@ namespace Velvotia.DAL.SqlClient
     using System.Data;
     using System.Data.Common;
     using System.Data.SqlClient;
+    using System.Text.RegularExpressions;
     using Velvotia.DAL.Provider;
     using Velvotia.DAL.Table;
 
@@ -60,7 +61,7 @@ namespace Velvotia.DAL.SqlClient
         }
         public override List<HiresuccTable> GetHiresuccs(string findExp, string sortExpression, int startRowIndex, int maximumRows)
         {
-            return GetHireAndSuccs("", 0, sortExpression, startRowIndex, maximumRows);
+            return GetHireAndSuccs(findExp, 0, sortExpression, startRowIndex, maximumRows);
         }
 
         public override List<HiresuccTable> GetHireAndSuccs(string findExp, int deptID, string sortExpression, int startRowIndex, int maximumRows)
@@ -68,7 +69,7 @@ namespace Velvotia.DAL.SqlClient
             using (SqlConnection connection = new SqlConnection(ConnectionString))
             {
 
-                if (String.IsNullOrEmpty(sortExpression))
+                if (String.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
                     sortExpression = " T_Hiresucc.ID DESC";
                 String sql = "SELECT T_Hiresucc.*, T_HireAgreement.Zjbh, T_HireAgreement.Htbh";
                 sql += ",T_HireAgreement.Jfmoney, T_HireAgreement.AgreementBH";
@@ -90,6 +91,8 @@ namespace Velvotia.DAL.SqlClient
                 if (String.IsNullOrEmpty(sortExpression))
                     sortExpression = " ID DESC";
                 sql = sql + " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                    sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
 
                 SqlCommand cmd = new SqlCommand(sql, connection);
                 cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
@@ -104,7 +107,11 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection connection = new SqlConnection(ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Hiresucc", connection);
+                String sql = "SELECT COUNT(*) FROM T_HireAgreement RIGHT OUTER JOIN T_Hiresucc ON ";
+                sql += " T_HireAgreement.ID = T_Hiresucc.HireAgreementID LEFT OUTER JOIN";
+                sql += " T_Househire ON T_Hiresucc.HireID = T_Househire.ID";
+                sql += " WHERE T_Hiresucc.ID>0" + findExp;
+                SqlCommand cmd = new SqlCommand(sql, connection);
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 connection.Open();
                 return (int)ExecuteScalar(cmd);

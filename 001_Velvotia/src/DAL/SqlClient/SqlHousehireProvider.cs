@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Velvotia.DAL.Provider;
 using Velvotia.DAL.Table;
 
@@ -195,12 +196,17 @@ namespace Velvotia.DAL.SqlClient
 				if(!string.IsNullOrEmpty(findExp)) {
 					sql += findExp;
 				}
-				if(string.IsNullOrEmpty(sortExpression)) {
+				if(string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$")) {
 					sortExpression = " ID DESC";
 				}
 				sql = sql + " ORDER BY " + sortExpression;
+				if(maximumRows > 0) {
+					sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+				}
 
 				SqlCommand cmd = new SqlCommand(sql, conn);
+				cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+				cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
 				conn.Open();
                 return this.GetListFromReader(this.ExecuteReader(cmd));
             }
@@ -211,15 +217,20 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
-                if(string.IsNullOrEmpty(sortExpression)) {
+                if(string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$")) {
 					sortExpression = " ID DESC";
 				}
                 if(string.IsNullOrEmpty(findExp)) {
 					findExp = " Satus=1";
 				}
                 string sql = "SELECT * FROM T_Househire WHERE " + findExp + " ORDER BY "+sortExpression;
+				if(maximumRows > 0) {
+					sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+				}
 
 				SqlCommand cmd = new SqlCommand(sql, conn);
+				cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+				cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
 				conn.Open();
                 return this.GetListFromReader(this.ExecuteReader(cmd));
             }
@@ -229,7 +240,7 @@ namespace Velvotia.DAL.SqlClient
 		{
 			using (SqlConnection conn = new SqlConnection(this.ConnectionString))
 			{
-				string sql = "SELECT COUNT(*) FROM T_Househire";
+				string sql = "SELECT COUNT(*) FROM T_Househire WHERE ID>0" + findExp;
 				
                 SqlCommand cmd = new SqlCommand(sql, conn);
 				conn.Open();
@@ -241,7 +252,7 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
-                string sql = "SELECT TOP " + num + " * FROM T_Househire ORDER BY ID DESC ";
+                string sql = "SELECT TOP " + num + " * FROM T_Househire WHERE ID>0" + findExp + " ORDER BY ID DESC ";
                 SqlCommand cmd = new SqlCommand(sql, conn);
                 conn.Open();
                 return this.GetListFromReader(this.ExecuteReader(cmd));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 
 using Idcwest.Data;
 using Velvotia.Common;
@@ -182,11 +183,15 @@ namespace Velvotia.DAL.SqlClient
                 string sqlstr = "SELECT * FROM T_Housesale WHERE satus =@Satus ";
                 if (!string.IsNullOrEmpty(findExp))
                     sqlstr += findExp;
-                if (string.IsNullOrEmpty(sortExpression))
+                if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
                     sortExpression = " ID DESC";
                 sqlstr += " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                    sqlstr += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
                 SqlCommand cmd = new SqlCommand(sqlstr, conn);
                 cmd.Parameters.Add("@Satus", SqlDbType.Int).Value = satus;
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
                 conn.Open();
                 return GetListFromReader(ExecuteReader(cmd));
             }
@@ -196,7 +201,7 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Housesale", conn);
+                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Housesale WHERE ID>0" + findExp, conn);
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
                 return (int)ExecuteScalar(cmd);
@@ -207,7 +212,7 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand("SELECT TOP " + num + " * FROM T_Housesale ORDER BY ID DESC ", conn);
+                SqlCommand cmd = new SqlCommand("SELECT TOP " + num + " * FROM T_Housesale WHERE ID>0" + findExp + " ORDER BY ID DESC ", conn);
                 cmd.Parameters.Add("@FindExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
                 return GetListFromReader(ExecuteReader(cmd));

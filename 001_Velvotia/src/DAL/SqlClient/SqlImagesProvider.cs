@@ -112,12 +112,19 @@ namespace Velvotia.DAL.SqlClient
 					s = "AND InfoID=@InfoID ";
 				}
 
-				SqlCommand cmd = new SqlCommand("SELECT * FROM T_Images WHERE InfoType=@InfoType " + s + " ORDER BY " + sortExpression, conn);
+				string sql = "SELECT * FROM T_Images WHERE InfoType=@InfoType " + s + " ORDER BY " + sortExpression;
+				if (maximumRows > 0)
+				{
+					sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+				}
+				SqlCommand cmd = new SqlCommand(sql, conn);
 				
 				// @InfoID is added even when the query does not use it, and an unused parameter is
 				// accepted by the server.
 				cmd.Parameters.Add("@InfoID", SqlDbType.Int).Value = infoId;
                 cmd.Parameters.Add("@InfoType", SqlDbType.Int).Value = infoType;
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
                 conn.Open();
                 // The reader is consumed here, before the using block closes the connection.
                 return GetListFromReader(ExecuteReader(cmd));
@@ -133,7 +140,11 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand(@"SELECT COUNT(*) FROM T_Images", conn);
+                if (!string.IsNullOrEmpty(findExp))
+                {
+                    findExp = " WHERE " + findExp;
+                }
+                SqlCommand cmd = new SqlCommand(@"SELECT COUNT(*) FROM T_Images" + findExp, conn);
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
                 return (int)ExecuteScalar(cmd);

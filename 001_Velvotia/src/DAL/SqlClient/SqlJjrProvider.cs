@@ -96,26 +96,28 @@ namespace Velvotia.DAL.SqlClient
             {
                 string tel = GetTelByJjrName(tojjrname);
                 conn.Open();
+                // One transaction: a failing step undoes the steps before it.
+                SqlTransaction tran = conn.BeginTransaction();
 
                 string strSql = "UPDATE T_HireAgreement SET Jjr=@ToJjr,Jjrphone=@Jjrphone WHERE Jjr=@Jjr";
-                SqlCommand cmd = new SqlCommand(strSql, conn);
+                SqlCommand cmd = new SqlCommand(strSql, conn, tran);
                 cmd.Parameters.Add("@ToJjr", SqlDbType.NVarChar).Value = tojjrname ?? string.Empty;
                 cmd.Parameters.Add("@Jjrphone", SqlDbType.NVarChar).Value = tel ?? string.Empty;
                 cmd.Parameters.Add("@Jjr", SqlDbType.NVarChar).Value = jjrname ?? string.Empty;
                 ExecuteNonQuery(cmd);
 
                 string strSql2 = "UPDATE T_SaleAgreement SET Jjr=@ToJjr,Jjrphone=@Jjrphone WHERE Jjr=@Jjr";
-                cmd = new SqlCommand(strSql2, conn);
+                cmd = new SqlCommand(strSql2, conn, tran);
                 cmd.Parameters.Add("@ToJjr", SqlDbType.NVarChar).Value = tojjrname ?? string.Empty;
                 cmd.Parameters.Add("@Jjrphone", SqlDbType.NVarChar).Value = tel ?? string.Empty;
                 cmd.Parameters.Add("@Jjr", SqlDbType.NVarChar).Value = jjrname ?? string.Empty;
                 ExecuteNonQuery(cmd);
 
                 string strSql3 = "DELETE FROM T_Jjr WHERE Jjrname=@Jjr";
-                cmd = new SqlCommand(strSql3, conn);
+                cmd = new SqlCommand(strSql3, conn, tran);
                 cmd.Parameters.Add("@Jjr", SqlDbType.NVarChar).Value = jjrname ?? string.Empty;
                 int retdept = ExecuteNonQuery(cmd);
-                
+                tran.Commit();
                 return (retdept == 1);
             }
         }
@@ -138,8 +140,16 @@ namespace Velvotia.DAL.SqlClient
                 {
                     sortExpression = "" + "" + " ID DESC";
                 }
-                SqlCommand cmd = new SqlCommand(
-                    "SELECT * FROM T_Jjr ORDER BY " + sortExpression, conn);
+                if (!string.IsNullOrEmpty(findExp))
+                {
+                    findExp = " WHERE " + findExp;
+                }
+                string strSql = "SELECT * FROM T_Jjr" + findExp + " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                {
+                    strSql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                }
+                SqlCommand cmd = new SqlCommand(strSql, conn);
 
                 cmd.Parameters.Add("@FindExp", SqlDbType.NVarChar).Value = findExp;
                 cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
@@ -161,8 +171,12 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
+                if (!string.IsNullOrEmpty(findExp))
+                {
+                    findExp = " WHERE " + findExp;
+                }
                 SqlCommand cmd = new SqlCommand(
-                    "SELECT COUNT(*) FROM T_Jjr", conn);
+                    "SELECT COUNT(*) FROM T_Jjr" + findExp, conn);
 
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 

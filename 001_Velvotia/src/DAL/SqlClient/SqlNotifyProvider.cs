@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Velvotia.Common;
 using Velvotia.DAL.Provider;
 using Velvotia.DAL.Table;
@@ -70,10 +71,17 @@ namespace Velvotia.DAL.SqlClient
     {
       using (SqlConnection conn = new SqlConnection(ConnectionString))
       {
-        if (string.IsNullOrEmpty(sortExpression))
+        if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
           sortExpression = " ID DESC";
+        if (!string.IsNullOrEmpty(findExp))
+          findExp = " WHERE " + findExp;
+        string sql = "SELECT * FROM T_Notify" + findExp + " ORDER BY " + sortExpression;
+        if (maximumRows > 0)
+          sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
 
-        SqlCommand cmd = new SqlCommand("SELECT * FROM T_Notify ORDER BY " + sortExpression, conn);
+        SqlCommand cmd = new SqlCommand(sql, conn);
+        cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+        cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
 
         conn.Open();
         return GetListFromReader(ExecuteReader(cmd));
@@ -84,7 +92,9 @@ namespace Velvotia.DAL.SqlClient
     {
       using (SqlConnection conn = new SqlConnection(ConnectionString))
       {
-        SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Notify", conn);
+        if (!string.IsNullOrEmpty(findExp))
+          findExp = " WHERE " + findExp;
+        SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_Notify" + findExp, conn);
         cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
 
         conn.Open();
@@ -95,7 +105,9 @@ namespace Velvotia.DAL.SqlClient
     {
       using (SqlConnection conn = new SqlConnection(ConnectionString))
       {
-        SqlCommand cmd = new SqlCommand("SELECT TOP "+num+" * FROM T_Notify ORDER BY ID DESC ", conn);
+        if (!string.IsNullOrEmpty(findExp))
+          findExp = " WHERE " + findExp;
+        SqlCommand cmd = new SqlCommand("SELECT TOP "+num+" * FROM T_Notify" + findExp + " ORDER BY ID DESC ", conn);
         cmd.Parameters.Add("@FindExp", SqlDbType.NVarChar).Value = findExp;
 
         conn.Open();

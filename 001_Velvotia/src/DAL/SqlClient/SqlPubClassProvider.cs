@@ -2,6 +2,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Velvotia.Common;
 using Velvotia.DAL.Provider;
 using Velvotia.DAL.Table;
@@ -74,15 +75,19 @@ namespace Velvotia.DAL.SqlClient
       {
         string sql = "";
 
-        if (string.IsNullOrEmpty(sortExpression))
+        if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
           sortExpression = " Corder ASC";
 
         if (string.IsNullOrEmpty(findExp))
           sql += "SELECT * FROM T_PubClass ORDER BY " + sortExpression;
         else
           sql += "SELECT * FROM T_PubClass WHERE " + findExp + " ORDER BY " + sortExpression;
+        if (maximumRows > 0)
+          sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
 
         SqlCommand cmd = new SqlCommand(sql, conn);
+        cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+        cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
 
         conn.Open();
         return GetListFromReader(ExecuteReader(cmd));
@@ -93,7 +98,9 @@ namespace Velvotia.DAL.SqlClient
     {
       using (SqlConnection conn = new SqlConnection(ConnectionString))
       {
-        SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_PubClass", conn);
+        if (!string.IsNullOrEmpty(findExp))
+          findExp = " WHERE " + findExp;
+        SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_PubClass" + findExp, conn);
         cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
 
         conn.Open();

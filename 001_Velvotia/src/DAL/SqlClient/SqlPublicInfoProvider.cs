@@ -5,6 +5,7 @@ namespace Velvotia.DAL.SqlClient
     using System.Data;
     using System.Data.Common;
     using System.Data.SqlClient;
+    using System.Text.RegularExpressions;
     using Velvotia.DAL.Provider;
     using Velvotia.DAL.Table;
 
@@ -63,9 +64,14 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection connection = new SqlConnection(ConnectionString))
             {
-                if (String.IsNullOrEmpty(sortExpression))
+                if (String.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
                     sortExpression = " ID DESC";
-                SqlCommand cmd = new SqlCommand("SELECT * FROM T_PublicInfo ORDER BY " + sortExpression, connection);
+                if (!String.IsNullOrEmpty(findExp))
+                    findExp = " WHERE " + findExp;
+                String sql = "SELECT * FROM T_PublicInfo" + findExp + " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                    sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                SqlCommand cmd = new SqlCommand(sql, connection);
                 cmd.Parameters.Add("@FindExp", SqlDbType.NVarChar).Value = findExp;
                 cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
                 cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
@@ -79,7 +85,9 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection connection = new SqlConnection(ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_PublicInfo", connection);
+                if (!String.IsNullOrEmpty(findExp))
+                    findExp = " WHERE " + findExp;
+                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_PublicInfo" + findExp, connection);
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 connection.Open();
                 return (int)ExecuteScalar(cmd);
@@ -91,7 +99,9 @@ namespace Velvotia.DAL.SqlClient
             using (SqlConnection connection = new SqlConnection(ConnectionString))
             {
 
-                SqlCommand cmd = new SqlCommand("SELECT TOP " + num + " * FROM T_PublicInfo ORDER BY ID DESC ", connection);
+                if (!String.IsNullOrEmpty(findExp))
+                    findExp = " WHERE " + findExp;
+                SqlCommand cmd = new SqlCommand("SELECT TOP " + num + " * FROM T_PublicInfo" + findExp + " ORDER BY ID DESC ", connection);
                 cmd.Parameters.Add("@FindExp", SqlDbType.NVarChar).Value = findExp;
 
                 connection.Open();

@@ -90,10 +90,14 @@ namespace Velvotia.DAL.SqlClient
             // DESC".
             if (!Regex.IsMatch(sortExpression, @"^\s*\w+(\s+(ASC|DESC))?(\s*,\s*\w+(\s+(ASC|DESC))?)*\s*$", RegexOptions.IgnoreCase))
                 sortExpression = " ID DESC";
+            if (!string.IsNullOrEmpty(findExp)) findExp = " WHERE " + findExp;
+            string sql = "SELECT * FROM T_Role " + findExp + " ORDER BY " + sortExpression;
+            if (maximumRows > 0) sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                SqlCommand command = new SqlCommand("SELECT * FROM T_Role "+
-                    " ORDER BY " +  sortExpression, conn);
+                SqlCommand command = new SqlCommand(sql, conn);
+                command.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                command.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
 
                 conn.Open();
 
@@ -105,7 +109,8 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                SqlCommand command = new SqlCommand("SELECT COUNT(*) FROM T_Role", conn);
+                if (!string.IsNullOrEmpty(findExp)) findExp = " WHERE " + findExp;
+                SqlCommand command = new SqlCommand("SELECT COUNT(*) FROM T_Role" + findExp, conn);
                 command.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
 

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Velvotia.DAL.Provider;
 using Velvotia.DAL.Table;
 
@@ -128,7 +129,7 @@ namespace Velvotia.DAL.SqlClient
                     findsql +=" AND DeptID=@DeptID ";
                 }
                 
-                if (string.IsNullOrEmpty(sortExpression))
+                if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\s\.,]+$"))
                 { 
                     sortExpression = " ID DESC"; 
                 } 
@@ -148,7 +149,7 @@ namespace Velvotia.DAL.SqlClient
         {            
             using(SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_SaleAgreement",conn);
+                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_SaleAgreement WHERE ID>0" + findExp,conn);
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
                 return (int) this.ExecuteScalar(cmd);
@@ -164,7 +165,7 @@ namespace Velvotia.DAL.SqlClient
         {            
             using(SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand("SELECT TOP "+num+" * FROM T_SaleAgreement ORDER BY ID DESC ",conn);
+                SqlCommand cmd = new SqlCommand("SELECT TOP "+num+" * FROM T_SaleAgreement WHERE ID>0" + findExp + " ORDER BY ID DESC ",conn);
                 cmd.Parameters.Add("@FindExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
                 return GetListFromReader(this.ExecuteReader(cmd));

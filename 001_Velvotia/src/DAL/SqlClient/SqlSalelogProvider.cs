@@ -114,6 +114,10 @@ namespace Velvotia.DAL.SqlClient
                     strSql += findExp;
                 }
                 strSql = strSql + " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                {
+                    strSql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                }
 
                 SqlCommand cmd = new SqlCommand(strSql, conn);
 
@@ -137,7 +141,7 @@ namespace Velvotia.DAL.SqlClient
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
                 SqlCommand cmd = new SqlCommand(
-                    "SELECT COUNT(*) FROM T_Salelog", conn);
+                    "SELECT COUNT(*) FROM T_Housesale RIGHT OUTER JOIN T_Salelog ON T_Housesale.ID = T_Salelog.Salseid WHERE (T_Salelog.Userid >0)" + findExp, conn);
 
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 

@@ -83,7 +83,7 @@ namespace Velvotia.DAL.SqlClient
         /// <returns>成交情况列表</returns>
 		public override List<SalesuccTable> GetSalesuccs(string findExp, string sortExpression, int startRowIndex, int maximumRows)
 		{
-            return GetSaleAndSuccs("", 0, sortExpression, startRowIndex, maximumRows);
+            return GetSaleAndSuccs(findExp, 0, sortExpression, startRowIndex, maximumRows);
 		}
         
         /// <summary>
@@ -115,6 +115,8 @@ namespace Velvotia.DAL.SqlClient
                     sql += " AND (T_HouseSale.DeptID=@DeptID OR T_SaleAgreement.DeptID=@DeptID)";
 
                 sql += " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                    sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
                 SqlCommand comm = new SqlCommand(sql, conn);
                 
                 comm.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
@@ -135,7 +137,11 @@ namespace Velvotia.DAL.SqlClient
 		{
 			using (SqlConnection conn = new SqlConnection(ConnectionString))
 			{
-                SqlCommand comm = new SqlCommand("SELECT COUNT(*) FROM T_Salesucc", conn);
+                string sql = "SELECT COUNT(*) FROM T_SaleAgreement RIGHT OUTER JOIN T_Salesucc ON ";
+                sql += " T_SaleAgreement.ID = T_Salesucc.SaleAgreementID LEFT OUTER JOIN";
+                sql += " T_HouseSale ON T_Salesucc.SaleID = T_HouseSale.ID";
+                sql += " WHERE T_Salesucc.ID>0" + findExp;
+                SqlCommand comm = new SqlCommand(sql, conn);
                 comm.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
 				return (int)ExecuteScalar(comm);

@@ -100,34 +100,36 @@ namespace Velvotia.DAL.SqlClient
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
                 conn.Open();
+                // One transaction: a failing step undoes the steps before it.
+                SqlTransaction tran = conn.BeginTransaction();
                 //删除考勤
-                SqlCommand cmd_c = new SqlCommand("DELETE FROM T_Checkonwork WHERE Userid=" + id, conn);
+                SqlCommand cmd_c = new SqlCommand("DELETE FROM T_Checkonwork WHERE Userid=" + id, conn, tran);
                 this.ExecuteNonQuery(cmd_c);
                 //删除房源日志
-                SqlCommand cmd_hl = new SqlCommand("DELETE FROM T_Hirelog WHERE Userid=" + id, conn);
+                SqlCommand cmd_hl = new SqlCommand("DELETE FROM T_Hirelog WHERE Userid=" + id, conn, tran);
                 this.ExecuteNonQuery(cmd_hl);
                 //修改出租的的用户ID
-                SqlCommand cmd_hh = new SqlCommand("UPDATE T_Househire SET Userid=" + toid + " WHERE Userid=" + id, conn);
+                SqlCommand cmd_hh = new SqlCommand("UPDATE T_Househire SET Userid=" + toid + " WHERE Userid=" + id, conn, tran);
                 this.ExecuteNonQuery(cmd_hh);
                 //修改出售的的用户ID
-                SqlCommand cmd_hs = new SqlCommand("UPDATE T_Housesale SET Userid=" + toid + " WHERE Userid=" + id, conn);
+                SqlCommand cmd_hs = new SqlCommand("UPDATE T_Housesale SET Userid=" + toid + " WHERE Userid=" + id, conn, tran);
                 this.ExecuteNonQuery(cmd_hs);
                 //删除提醒
-                SqlCommand cmd_n = new SqlCommand("DELETE FROM T_Notify WHERE Userid=" + id, conn);
+                SqlCommand cmd_n = new SqlCommand("DELETE FROM T_Notify WHERE Userid=" + id, conn, tran);
                 this.ExecuteNonQuery(cmd_n);
                 //删除公共信息
-                SqlCommand cmd_p = new SqlCommand("DELETE FROM T_PublicInfo WHERE Userid=" + id, conn);
+                SqlCommand cmd_p = new SqlCommand("DELETE FROM T_PublicInfo WHERE Userid=" + id, conn, tran);
                 this.ExecuteNonQuery(cmd_p);
                 //删除销售记录
-                SqlCommand cmd_s = new SqlCommand("DELETE FROM T_Salelog WHERE Userid=" + id, conn);
+                SqlCommand cmd_s = new SqlCommand("DELETE FROM T_Salelog WHERE Userid=" + id, conn, tran);
                 this.ExecuteNonQuery(cmd_s);
                 //删除用户信息
-                SqlCommand cmd_u = new SqlCommand("DELETE FROM T_User WHERE id=" + id, conn);
+                SqlCommand cmd_u = new SqlCommand("DELETE FROM T_User WHERE id=" + id, conn, tran);
                 this.ExecuteNonQuery(cmd_u);
                 //删除用户客户
-                SqlCommand cmd_ur = new SqlCommand("DELETE FROM T_Userrec WHERE Userid=" + id, conn);
+                SqlCommand cmd_ur = new SqlCommand("DELETE FROM T_Userrec WHERE Userid=" + id, conn, tran);
                 this.ExecuteNonQuery(cmd_ur);
-                
+                tran.Commit();
                 return true;
             }
         }
@@ -146,7 +148,14 @@ namespace Velvotia.DAL.SqlClient
                 if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, @"^[\w\.\s,]+$"))
                     sortExpression = " T_User.ID DESC";
 
-                SqlCommand cmd = new SqlCommand("SELECT T_User.*,T_Dept.DetpName AS DeptName,RoleName,Permession FROM T_User INNER JOIN T_Dept ON T_User.DeptID = T_Dept.ID INNER JOIN T_Role ON T_User.RoleID = T_Role.ID ORDER BY " + sortExpression, conn);
+                if (!string.IsNullOrEmpty(findExp))
+                    findExp = " WHERE " + findExp;
+                string sql = "SELECT T_User.*,T_Dept.DetpName AS DeptName,RoleName,Permession FROM T_User INNER JOIN T_Dept ON T_User.DeptID = T_Dept.ID INNER JOIN T_Role ON T_User.RoleID = T_Role.ID" + findExp + " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                    sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                SqlCommand cmd = new SqlCommand(sql, conn);
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
                 conn.Open();
                 return GetListFromReader(this.ExecuteReader(cmd));
             }
@@ -162,7 +171,9 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
-                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_User", conn);
+                if (!string.IsNullOrEmpty(findExp))
+                    findExp = " WHERE " + findExp;
+                SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM T_User INNER JOIN T_Dept ON T_User.DeptID = T_Dept.ID INNER JOIN T_Role ON T_User.RoleID = T_Role.ID" + findExp, conn);
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 conn.Open();
                 return (int)this.ExecuteScalar(cmd);

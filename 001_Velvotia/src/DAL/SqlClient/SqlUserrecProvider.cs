@@ -105,8 +105,18 @@ namespace Velvotia.DAL.SqlClient
                 {
                     sortExpression = "" + "" + " ID DESC";
                 }
-                SqlCommand cmd = new SqlCommand(
-                    "SELECT * FROM T_Userrec ORDER BY " + sortExpression, conn);
+                if (!string.IsNullOrEmpty(findExp))
+                {
+                    findExp = " WHERE " + findExp;
+                }
+                string strSql = "SELECT * FROM T_Userrec" + findExp + " ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                {
+                    strSql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                }
+                SqlCommand cmd = new SqlCommand(strSql, conn);
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
 
                 conn.Open();
                 return GetListFromReader(ExecuteReader(cmd));
@@ -129,10 +139,16 @@ namespace Velvotia.DAL.SqlClient
                 {
                     sortExpression = "" + "" + " ID DESC";
                 }
-                SqlCommand cmd = new SqlCommand(
-                    "SELECT * FROM T_Userrec WHERE DeptID=@DeptID ORDER BY " + sortExpression, conn);
+                string strSql = "SELECT * FROM T_Userrec WHERE DeptID=@DeptID ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                {
+                    strSql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                }
+                SqlCommand cmd = new SqlCommand(strSql, conn);
 
                 cmd.Parameters.Add("@DeptID", SqlDbType.Int).Value = deptId;
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
                 
                 conn.Open();
                 return GetListFromReader(ExecuteReader(cmd));
@@ -155,10 +171,16 @@ namespace Velvotia.DAL.SqlClient
                 {
                     sortExpression = "" + "" + " ID DESC";
                 }
-                SqlCommand cmd = new SqlCommand(
-                    "SELECT * FROM T_Userrec WHERE UserID=@UserID ORDER BY " + sortExpression, conn);
+                string strSql = "SELECT * FROM T_Userrec WHERE UserID=@UserID ORDER BY " + sortExpression;
+                if (maximumRows > 0)
+                {
+                    strSql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";
+                }
+                SqlCommand cmd = new SqlCommand(strSql, conn);
 
                 cmd.Parameters.Add("@UserID", SqlDbType.Int).Value = userId;
+                cmd.Parameters.Add("@StartRowIndex", SqlDbType.Int).Value = startRowIndex;
+                cmd.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
                 
                 conn.Open();
                 return GetListFromReader(ExecuteReader(cmd));
@@ -176,8 +198,12 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
+                if (!string.IsNullOrEmpty(findExp))
+                {
+                    findExp = " WHERE " + findExp;
+                }
                 SqlCommand cmd = new SqlCommand(
-                    "SELECT COUNT(*) FROM T_Userrec", conn);
+                    "SELECT COUNT(*) FROM T_Userrec" + findExp, conn);
 
                 cmd.Parameters.Add("@findExp", SqlDbType.NVarChar).Value = findExp;
                 
