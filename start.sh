@@ -10,17 +10,17 @@ http=${HTTP_PORT:-8080}; sql=${SQL_PORT:-14330}; fcgi=${FASTCGI_PORT:-9000}
 run=$PWD/.run; site=$run/site
 mkdir -p "$site/bin" "$run/tmp"
 
-dotnet build -v q -nologo 002_LicenseLock/LicenseLock.csproj
+dotnet build -v q -nologo LicenseLock/LicenseLock.csproj
 dotnet build -v q -nologo stubs/SqlServer/SqlServer.csproj
-cp 002_LicenseLock/Fcoa.asmx "$site/"
-sed "s/127\.0\.0\.1,[0-9]*/127.0.0.1,$sql/" 002_LicenseLock/web.config > "$site/web.config"
-cp 002_LicenseLock/bin/Debug/net48/*.dll "$site/bin/"
+cp LicenseLock/Fcoa.asmx "$site/"
+sed "s/127\.0\.0\.1,[0-9]*/127.0.0.1,$sql/" LicenseLock/web.config > "$site/web.config"
+cp LicenseLock/bin/Debug/net48/*.dll "$site/bin/"
 
 pids=()
 stop() { trap - EXIT INT TERM; kill "${pids[@]}" 2>/dev/null; wait; }
 trap stop EXIT INT TERM
 
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll "$sql" "$run/velvotia.db" 001_Velvotia/db/schema.sql &
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll "$sql" "$run/velvotia.db" Velvotia/db/schema.sql &
 pids+=($!)
 MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:"$fcgi" > "$run/fastcgi.log" 2>&1 &
 pids+=($!)

@@ -24,7 +24,7 @@ namespace Velvotia.Tests
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             string configuration = new DirectoryInfo(testDir).Parent.Name;
             string server = Path.Combine(root, "stubs", "SqlServer", "bin", configuration, "net10.0", "SqlServer.dll");
-            string schema = Path.Combine(root, "001_Velvotia", "db", "schema.sql");
+            string schema = Path.Combine(root, "Velvotia", "db", "schema.sql");
             _file = Path.Combine(Path.GetTempPath(), "velvotia-test-" + Guid.NewGuid().ToString("N") + ".db");
 
             _server = Process.Start(new ProcessStartInfo("dotnet", string.Format("\"{0}\" 0 \"{1}\" \"{2}\"", server, _file, schema))
