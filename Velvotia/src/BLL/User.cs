@@ -220,8 +220,8 @@ namespace Velvotia.BLL
 
         protected static void CacheData(string key, object data)
         {
-            if ((Settings.EnableCaching && data != null))
-                Cache.Insert(key, data, null, DateTime.Now.AddSeconds((double)(Settings.CacheDuration)), TimeSpan.Zero);
+            if (Settings.EnableCaching && data != null)
+                Cache.Insert(key, data, null, DateTime.Now.AddSeconds(Settings.CacheDuration), TimeSpan.Zero);
         }
 
         /// <summary>

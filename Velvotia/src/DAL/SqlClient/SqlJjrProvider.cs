@@ -138,7 +138,7 @@ namespace Velvotia.DAL.SqlClient
             {
                 if (string.IsNullOrEmpty(sortExpression) || !IsSafeSortExpression(sortExpression))
                 {
-                    sortExpression = "" + "" + " ID DESC";
+                    sortExpression = " ID DESC";
                 }
                 if (!string.IsNullOrEmpty(findExp))
                 {

@@ -102,7 +102,7 @@ namespace Velvotia.DAL.SqlClient
             {
                 if (string.IsNullOrEmpty(sortExpression) || !IsSafeSortExpression(sortExpression))
                 {
-                    sortExpression = "" + "" + " T_Salelog.ID DESC";
+                    sortExpression = " T_Salelog.ID DESC";
                 }
                 string strSql = "SELECT T_Salelog.Salseid, T_Housesale.Area, T_Housesale.Address,";
                 strSql += " T_Housesale.Linkman, T_Housesale.Bphone, T_Salelog.Userid,T_Salelog.Tyuserid, ";

@@ -103,7 +103,7 @@ namespace Velvotia.DAL.SqlClient
             {
                 if (string.IsNullOrEmpty(sortExpression) || !IsSafeSortExpression(sortExpression))
                 {
-                    sortExpression = "" + "" + " ID DESC";
+                    sortExpression = " ID DESC";
                 }
                 if (!string.IsNullOrEmpty(findExp))
                 {
@@ -137,7 +137,7 @@ namespace Velvotia.DAL.SqlClient
             {
                 if (string.IsNullOrEmpty(sortExpression) || !IsSafeSortExpression(sortExpression))
                 {
-                    sortExpression = "" + "" + " ID DESC";
+                    sortExpression = " ID DESC";
                 }
                 string strSql = "SELECT * FROM T_Userrec WHERE DeptID=@DeptID ORDER BY " + sortExpression;
                 if (maximumRows > 0)
@@ -169,7 +169,7 @@ namespace Velvotia.DAL.SqlClient
             {
                 if (string.IsNullOrEmpty(sortExpression) || !IsSafeSortExpression(sortExpression))
                 {
-                    sortExpression = "" + "" + " ID DESC";
+                    sortExpression = " ID DESC";
                 }
                 string strSql = "SELECT * FROM T_Userrec WHERE UserID=@UserID ORDER BY " + sortExpression;
                 if (maximumRows > 0)
