@@ -316,9 +316,9 @@ namespace Velvotia.BLL
             // foreach.
             List<Callinrec> result = new List<Callinrec>();
 
-            foreach (CallinrecTable var in recordset)
+            foreach (CallinrecTable table in recordset)
             {
-                result.Add(GetFromDALTable(var));
+                result.Add(GetFromDALTable(table));
             }
 
             return result;

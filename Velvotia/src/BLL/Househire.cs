@@ -377,7 +377,7 @@ namespace Velvotia.BLL
         //-------------------------------Recycle End--------------------------------
         public static List<Househire> GetHousehires(string findExp, int satus, string sortExpression, int startRowIndex, int maximumRows)
         {
-            List<Househire> Househires = null;
+            List<Househire> househires = null;
 
             // All five arguments form the key, so each filter, sort and page is cached on its own.
             // For example, findExp "a", sort "ID DESC", start 20, max 10 and satus 1 give
@@ -389,7 +389,7 @@ namespace Velvotia.BLL
             // caching was switched off are ignored.
             if (Settings.EnableCaching && Cache[key] != null)
             {
-                Househires = (List<Househire>)Cache[key];
+                househires = (List<Househire>)Cache[key];
             }
             else
             {
@@ -402,18 +402,18 @@ namespace Velvotia.BLL
 
                 // The provider must return a list, even an empty one, because a null list would
                 // throw in GetListFromDALTableList's foreach.
-                Househires = GetListFromDALTableList(DataProvider.Househire.GetHousehires(findExp, satus, sortExpression, startRowIndex, maximumRows));
+                househires = GetListFromDALTableList(DataProvider.Househire.GetHousehires(findExp, satus, sortExpression, startRowIndex, maximumRows));
 
                 // An empty list is not null, so "no rows" is cached for the full duration.
-                CacheData(key, Househires);
+                CacheData(key, househires);
             }
 
-            return Househires;
+            return househires;
         }
         [Obsolete("暂不使用")]
         public static List<Househire> GetHousehireSearch(string findExp, string sortExpression, int startRowIndex, int maximumRows)
         {
-            List<Househire> Househire = null;
+            List<Househire> househires = null;
 
             // The "HousehireSearch" key still begins with "Househire", so the same purge clears
             // it.
@@ -421,7 +421,7 @@ namespace Velvotia.BLL
             key = string.Format(key, findExp, sortExpression, startRowIndex, maximumRows);
             if (Settings.EnableCaching && Cache[key] != null)
             {
-                Househire = (List<Househire>)Cache[key];
+                househires = (List<Househire>)Cache[key];
             }
             else
             {
@@ -430,23 +430,23 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                Househire = GetListFromDALTableList(DataProvider.Househire.GetHousehireSearch(findExp, sortExpression, startRowIndex, maximumRows));
+                househires = GetListFromDALTableList(DataProvider.Househire.GetHousehireSearch(findExp, sortExpression, startRowIndex, maximumRows));
 
-                CacheData(key, Househire);
+                CacheData(key, househires);
             }
 
-            return Househire;
+            return househires;
         }
 
         public static List<Househire> GetNumHousehires(string findExp, int num)
         {
-            List<Househire> Househires = null;
+            List<Househire> househires = null;
 
             // A null findExp formats as empty. For example, num 5 gives "Househire_findExp_num5".
             string key = string.Format("Househire_findExp{0}_num{1}", findExp, num);
             if (Settings.EnableCaching && Cache[key] != null)
             {
-                Househires = (List<Househire>)Cache[key];
+                househires = (List<Househire>)Cache[key];
             }
             else
             {
@@ -455,12 +455,12 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                Househires = GetListFromDALTableList(DataProvider.Househire.GetNumHousehires(findExp, num));
+                househires = GetListFromDALTableList(DataProvider.Househire.GetNumHousehires(findExp, num));
 
-                CacheData(key, Househires);
+                CacheData(key, househires);
             }
 
-            return Househires;
+            return househires;
         }
 
         public static int GetHousehiresCount(string findExp)
@@ -489,22 +489,22 @@ namespace Velvotia.BLL
 
         public static Househire GetById(int id)
         {
-            Househire Househire = null;
+            Househire househire = null;
 
             // For example, id 42 gives "Househire_byid42", which falls under the purged prefix.
             // Any entry here must be a Househire or the cast throws.
             string key = "Househire_byid" + id.ToString();
             if (Settings.EnableCaching && Cache[key] != null)
             {
-                Househire = (Househire)Cache[key];
+                househire = (Househire)Cache[key];
             }
             else
             {
                 // This is null when the provider finds no row.
-                Househire = GetFromDALTable(DataProvider.Househire.GetById(id));
+                househire = GetFromDALTable(DataProvider.Househire.GetById(id));
             }
 
-            return Househire;
+            return househire;
         }
 
         public static Househire GetFromDALTable(HousehireTable table)
@@ -521,14 +521,14 @@ namespace Velvotia.BLL
         {
             // The new list keeps the recordset's order and count, and a null record becomes a null
             // entry instead of being skipped.
-            List<Househire> Househires = new List<Househire>();
+            List<Househire> househires = new List<Househire>();
 
             foreach (HousehireTable record in recordset)
             {
-                Househires.Add(GetFromDALTable(record));
+                househires.Add(GetFromDALTable(record));
             }
 
-            return Househires;
+            return househires;
         }
     }
 }

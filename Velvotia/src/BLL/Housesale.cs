@@ -324,10 +324,10 @@ namespace Velvotia.BLL
         /// </summary>
         public static bool Update(int iD, string area, string source, string sphone, string address, string fwcx, int lc, int lczs, string hx, decimal mj, string jfyear, string zhuangxiu, decimal hireprice, string ptss, string sysm, string bphone, string linkman, string wtsm, DateTime adddate, int userid, int deptid, int invaliddate, string gjxl, int satus, int isAgreement)
         {
-            bool r = DataProvider.Housesale.Update(new HousesaleTable(iD, area, source, sphone, address, fwcx, lc, lczs, hx, mj, jfyear, zhuangxiu, hireprice, ptss, sysm, bphone, linkman, wtsm, adddate, userid, deptid, invaliddate, gjxl, satus, isAgreement));
+            bool result = DataProvider.Housesale.Update(new HousesaleTable(iD, area, source, sphone, address, fwcx, lc, lczs, hx, mj, jfyear, zhuangxiu, hireprice, ptss, sysm, bphone, linkman, wtsm, adddate, userid, deptid, invaliddate, gjxl, satus, isAgreement));
             PurgeCacheItems("Housesale");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -339,10 +339,10 @@ namespace Velvotia.BLL
         {
             // A status change can move a listing between pages cached under different satus
             // values, so the whole prefix is purged rather than one key.
-            bool r = DataProvider.Housesale.HousesaleUpdateSatus(id, satus);
+            bool result = DataProvider.Housesale.HousesaleUpdateSatus(id, satus);
             PurgeCacheItems("Housesale");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -352,10 +352,10 @@ namespace Velvotia.BLL
         {
             // This goes through the provider's Delete. The recycle-bin operations below use their
             // own provider calls but purge the same prefix.
-            bool r = DataProvider.Housesale.Delete(id);
+            bool result = DataProvider.Housesale.Delete(id);
             PurgeCacheItems("Housesale");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -364,10 +364,10 @@ namespace Velvotia.BLL
         /// <param name="id">ID.</param>
         public static bool DeleteSatus(int id)
         {
-            bool r = DataProvider.Housesale.DeleteSatus(id);
+            bool result = DataProvider.Housesale.DeleteSatus(id);
             PurgeCacheItems("Housesale");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -376,10 +376,10 @@ namespace Velvotia.BLL
         /// <param name="id">ID.</param>
         public static bool RecycleIn(int id)
         {
-            bool r = DataProvider.Housesale.RecycleIn(id);
+            bool result = DataProvider.Housesale.RecycleIn(id);
             PurgeCacheItems("Housesale");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -388,10 +388,10 @@ namespace Velvotia.BLL
         public static bool DelAllRecycle()
         {
             // This takes no ID and acts on every record in the recycle bin in one call.
-            bool r = DataProvider.Housesale.DelAllRecycle();
+            bool result = DataProvider.Housesale.DelAllRecycle();
             PurgeCacheItems("Housesale");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -402,10 +402,10 @@ namespace Velvotia.BLL
         {
             // Restoring changes which cached status pages should contain the listing, so the purge
             // is needed here as well.
-            bool r = DataProvider.Housesale.Restore(id);
+            bool result = DataProvider.Housesale.Restore(id);
             PurgeCacheItems("Housesale");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -413,7 +413,7 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<Housesale> GetHousesales(string findExp, int satus, string sortExpression, int startRowIndex, int maximumRows)
         {
-            List<Housesale> l = null;
+            List<Housesale> list = null;
 
             // Placeholder {4} (satus) appears second in the key although satus is the last
             // argument. Example: findExp "", satus 1, sort "Adddate DESC", start 0, max 20 gives
@@ -423,7 +423,7 @@ namespace Velvotia.BLL
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                l = (List<Housesale>)Cache[cacheKey];
+                list = (List<Housesale>)Cache[cacheKey];
             }
             else
             {
@@ -432,11 +432,11 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                l = GetListFromDALTableList(DataProvider.Housesale.GetHousesales(findExp, satus, sortExpression, startRowIndex, maximumRows));
-                CacheData(cacheKey, l);
+                list = GetListFromDALTableList(DataProvider.Housesale.GetHousesales(findExp, satus, sortExpression, startRowIndex, maximumRows));
+                CacheData(cacheKey, list);
             }
 
-            return l;
+            return list;
         }
 
         /// <summary>
@@ -444,13 +444,13 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<Housesale> GetNumHousesales(string findExp, int num)
         {
-            List<Housesale> l = null;
+            List<Housesale> list = null;
             // The key holds only findExp and num. Because a null findExp formats as empty text,
             // null and "" share an entry.
             string cacheKey = string.Format("Housesale_findExp{0}_num{1}", findExp, num);
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                l = (List<Housesale>)Cache[cacheKey];
+                list = (List<Housesale>)Cache[cacheKey];
             }
             else
             {
@@ -459,10 +459,10 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                l = GetListFromDALTableList(DataProvider.Housesale.GetNumHousesales(findExp, num));
-                CacheData(cacheKey, l);
+                list = GetListFromDALTableList(DataProvider.Housesale.GetNumHousesales(findExp, num));
+                CacheData(cacheKey, list);
             }
-            return l;
+            return list;
         }
 
         /// <summary>
@@ -470,7 +470,7 @@ namespace Velvotia.BLL
         /// </summary>
         public static int GetHousesalesCount(string findExp)
         {
-            int _count = 0;
+            int count = 0;
 
             // The count key has no status part, and the provider count takes only findExp, so any
             // status restriction has to be inside findExp.
@@ -479,7 +479,7 @@ namespace Velvotia.BLL
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
                 // The entry must hold a boxed int, or the cast throws.
-                _count = (int)Cache[cacheKey];
+                count = (int)Cache[cacheKey];
             }
             else
             {
@@ -488,10 +488,10 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                _count = DataProvider.Housesale.GetHousesalesCount(findExp);
+                count = DataProvider.Housesale.GetHousesalesCount(findExp);
             }
 
-            return _count;
+            return count;
         }
 
         /// <summary>
@@ -499,20 +499,20 @@ namespace Velvotia.BLL
         /// </summary>
         public static Housesale GetById(int id)
         {
-            Housesale _housesale = null;
+            Housesale housesale = null;
 
             string cacheKey = "Housesale_byid" + id.ToString();
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                _housesale = (Housesale)Cache[cacheKey];
+                housesale = (Housesale)Cache[cacheKey];
             }
             else
             {
-                _housesale = GetFromDALTable(DataProvider.Housesale.GetById(id));
+                housesale = GetFromDALTable(DataProvider.Housesale.GetById(id));
             }
 
-            return _housesale;
+            return housesale;
         }
         /// <summary>
         /// Returns a Housesale object filled with the data taken from the input HousesaleTable.
@@ -535,16 +535,16 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<Housesale> GetListFromDALTableList(List<HousesaleTable> recordset)
         {
-            List<Housesale> _housesales = new List<Housesale>();
+            List<Housesale> housesales = new List<Housesale>();
 
             // Row order is kept, an empty recordset gives an empty list, and a null one throws in
             // the foreach.
             foreach (HousesaleTable table in recordset)
             {
-                _housesales.Add(GetFromDALTable(table));
+                housesales.Add(GetFromDALTable(table));
             }
 
-            return _housesales;
+            return housesales;
         }
     }
 }

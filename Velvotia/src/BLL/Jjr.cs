@@ -95,10 +95,10 @@ namespace Velvotia.BLL
         /// </summary>
         public static bool Update(int iD, string jjrname, string jjrtel)
         {
-            bool r = DataProvider.Jjr.Update(new JjrTable(iD, jjrname, jjrtel));
+            bool result = DataProvider.Jjr.Update(new JjrTable(iD, jjrname, jjrtel));
             PurgeCacheItems("Jjr");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -106,10 +106,10 @@ namespace Velvotia.BLL
         /// </summary>
         public static bool Delete(int id)
         {
-            bool r = DataProvider.Jjr.Delete(id);
+            bool result = DataProvider.Jjr.Delete(id);
             PurgeCacheItems("Jjr");
 
-            return r;
+            return result;
         }
         /// <summary>
         /// 删除并把该经纪人下的记录转为其它经纪人
@@ -120,10 +120,10 @@ namespace Velvotia.BLL
         {
             // Agents are identified by name here, not by ID. The deletion and the reassignment to
             // tojjrname are both done by a single provider call.
-            bool r = DataProvider.Jjr.DelAndToName(jjrname, tojjrname);
+            bool result = DataProvider.Jjr.DelAndToName(jjrname, tojjrname);
             PurgeCacheItems("Jjr");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<Jjr> GetJjrs(string findExp, string sortExpression, int startRowIndex, int maximumRows)
         {
-            List<Jjr> l = null;
+            List<Jjr> list = null;
 
             // Example: findExp "", sort "Jjrname", start 0, max 10 gives
             // "Jjr_findExp_sortExpJjrname_startRowIndex0_maximumRows10". Null and "" share a key.
@@ -139,7 +139,7 @@ namespace Velvotia.BLL
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                l = (List<Jjr>)Cache[cacheKey];
+                list = (List<Jjr>)Cache[cacheKey];
             }
             else
             {
@@ -148,11 +148,11 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                l = GetListFromDALTableList(DataProvider.Jjr.GetJjrs(findExp, sortExpression, startRowIndex, maximumRows));
-                CacheData(cacheKey, l);
+                list = GetListFromDALTableList(DataProvider.Jjr.GetJjrs(findExp, sortExpression, startRowIndex, maximumRows));
+                CacheData(cacheKey, list);
             }
 
-            return l;
+            return list;
         }
 
         /// <summary>
@@ -160,14 +160,14 @@ namespace Velvotia.BLL
         /// </summary>
         public static int GetJjrsCount(string findExp)
         {
-            int _count = 0;
+            int count = 0;
 
             // Concatenating a null findExp gives the same key as "".
             string cacheKey = "Jjr_count_" + findExp;
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                _count = (int)Cache[cacheKey];
+                count = (int)Cache[cacheKey];
             }
             else
             {
@@ -176,10 +176,10 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                _count = DataProvider.Jjr.GetJjrsCount(findExp);
+                count = DataProvider.Jjr.GetJjrsCount(findExp);
             }
 
-            return _count;
+            return count;
         }
 
         /// <summary>
@@ -187,20 +187,20 @@ namespace Velvotia.BLL
         /// </summary>
         public static Jjr GetById(int id)
         {
-            Jjr _jjr = null;
+            Jjr jjr = null;
 
             string cacheKey = "Jjr_byid" + id.ToString();
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                _jjr = (Jjr)Cache[cacheKey];
+                jjr = (Jjr)Cache[cacheKey];
             }
             else
             {
-                _jjr = GetFromDALTable(DataProvider.Jjr.GetById(id));
+                jjr = GetFromDALTable(DataProvider.Jjr.GetById(id));
             }
 
-            return _jjr;
+            return jjr;
         }
         /// <summary>
         /// 姓名查电话
@@ -208,7 +208,7 @@ namespace Velvotia.BLL
         /// <param name="jjrname">姓名.</param>
         public static string GetTelByJjrName(string jjrname)
         {
-            string _jjrtel = "";
+            string jjrtel = "";
 
             // The name is appended verbatim, so a null name and "" share a key. Names that differ
             // only in case get separate entries.
@@ -217,16 +217,16 @@ namespace Velvotia.BLL
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
                 // The entry must hold a string, or the cast throws.
-                _jjrtel = (string)Cache[cacheKey];
+                jjrtel = (string)Cache[cacheKey];
             }
             else
             {
                 // The "" initial value is replaced on both branches, so the result is whatever the
                 // cache or provider returns.
-                _jjrtel = DataProvider.Jjr.GetTelByJjrName(jjrname);
+                jjrtel = DataProvider.Jjr.GetTelByJjrName(jjrname);
             }
 
-            return _jjrtel;
+            return jjrtel;
         }
         /// <summary>
         /// Returns a Jjr object filled with the data taken from the input JjrTable.
@@ -249,15 +249,15 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<Jjr> GetListFromDALTableList(List<JjrTable> recordset)
         {
-            List<Jjr> _jjrs = new List<Jjr>();
+            List<Jjr> jjrs = new List<Jjr>();
 
             // Row order from the provider is kept, and a null recordset throws in the foreach.
             foreach (JjrTable table in recordset)
             {
-                _jjrs.Add(GetFromDALTable(table));
+                jjrs.Add(GetFromDALTable(table));
             }
 
-            return _jjrs;
+            return jjrs;
         }
     }
 }

@@ -106,10 +106,10 @@ namespace Velvotia.BLL
         /// </summary>
         public static bool Update(int iD, string userid, string content, DateTime adddate)
         {
-            bool r = DataProvider.PublicInfo.Update(new PublicInfoTable(iD, userid, content, adddate));
+            bool result = DataProvider.PublicInfo.Update(new PublicInfoTable(iD, userid, content, adddate));
             PurgeCacheItems("PublicInfo");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -117,10 +117,10 @@ namespace Velvotia.BLL
         /// </summary>
         public static bool Delete(int id)
         {
-            bool r = DataProvider.PublicInfo.Delete(id);
+            bool result = DataProvider.PublicInfo.Delete(id);
             PurgeCacheItems("PublicInfo");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<PublicInfo> GetPublicInfos(string findExp, string sortExpression, int startRowIndex, int maximumRows)
         {
-            List<PublicInfo> l = null;
+            List<PublicInfo> list = null;
 
             // A null findExp formats as empty text, so null and "" share a key. Example: findExp
             // "", sort "Adddate DESC", start 0, max 5 gives "PublicInfo_findExp_sortExpAdddate
@@ -137,7 +137,7 @@ namespace Velvotia.BLL
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                l = (List<PublicInfo>)Cache[cacheKey];
+                list = (List<PublicInfo>)Cache[cacheKey];
             }
             else
             {
@@ -146,11 +146,11 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                l = GetListFromDALTableList(DataProvider.PublicInfo.GetPublicInfos(findExp, sortExpression, startRowIndex, maximumRows));
-                CacheData(cacheKey, l);
+                list = GetListFromDALTableList(DataProvider.PublicInfo.GetPublicInfos(findExp, sortExpression, startRowIndex, maximumRows));
+                CacheData(cacheKey, list);
             }
 
-            return l;
+            return list;
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace Velvotia.BLL
         /// </summary>
         public static int GetPublicInfosCount(string findExp)
         {
-            int _count = 0;
+            int count = 0;
 
             // Concatenating a null findExp gives the same key as "".
             string cacheKey = "PublicInfo_count_" + findExp;
@@ -166,7 +166,7 @@ namespace Velvotia.BLL
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
                 // The entry must hold a boxed int, or the cast throws.
-                _count = (int)Cache[cacheKey];
+                count = (int)Cache[cacheKey];
             }
             else
             {
@@ -175,10 +175,10 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                _count = DataProvider.PublicInfo.GetPublicInfosCount(findExp);
+                count = DataProvider.PublicInfo.GetPublicInfosCount(findExp);
             }
 
-            return _count;
+            return count;
         }
 
         /// <summary>
@@ -186,13 +186,13 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<PublicInfo> GetNumPublicInfo(string findExp, int num)
         {
-            List<PublicInfo> l = null;
+            List<PublicInfo> list = null;
             // This key has no paging or sort part, only findExp and num. For example, num 5 and
             // findExp "" give "PublicInfo_findExp_num5".
             string cacheKey = string.Format("PublicInfo_findExp{0}_num{1}", findExp, num);
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                l = (List<PublicInfo>)Cache[cacheKey];
+                list = (List<PublicInfo>)Cache[cacheKey];
             }
             else
             {
@@ -201,30 +201,30 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                l = GetListFromDALTableList(DataProvider.PublicInfo.GetNumPublicInfo(findExp, num));
-                CacheData(cacheKey, l);
+                list = GetListFromDALTableList(DataProvider.PublicInfo.GetNumPublicInfo(findExp, num));
+                CacheData(cacheKey, list);
             }
-            return l;
+            return list;
         }
         /// <summary>
         /// Gets a PublicInfo record.
         /// </summary>
         public static PublicInfo GetById(int id)
         {
-            PublicInfo _publicinfo = null;
+            PublicInfo publicInfo = null;
 
             string cacheKey = "PublicInfo_byid" + id.ToString();
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                _publicinfo = (PublicInfo)Cache[cacheKey];
+                publicInfo = (PublicInfo)Cache[cacheKey];
             }
             else
             {
-                _publicinfo = GetFromDALTable(DataProvider.PublicInfo.GetById(id));
+                publicInfo = GetFromDALTable(DataProvider.PublicInfo.GetById(id));
             }
 
-            return _publicinfo;
+            return publicInfo;
         }
         /// <summary>
         /// Returns a PublicInfo object filled with the data taken from the input PublicInfoTable.
@@ -247,15 +247,15 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<PublicInfo> GetListFromDALTableList(List<PublicInfoTable> recordset)
         {
-            List<PublicInfo> _publicinfos = new List<PublicInfo>();
+            List<PublicInfo> publicInfos = new List<PublicInfo>();
 
             // Row order from the provider is kept, and a null recordset throws in the foreach.
             foreach (PublicInfoTable table in recordset)
             {
-                _publicinfos.Add(GetFromDALTable(table));
+                publicInfos.Add(GetFromDALTable(table));
             }
 
-            return _publicinfos;
+            return publicInfos;
         }
     }
 }

@@ -255,9 +255,9 @@ namespace Velvotia.BLL
             // An empty recordset gives an empty list. A null recordset throws at the foreach.
             List<Role> result = new List<Role>();
 
-            foreach (RoleTable var in recordset)
+            foreach (RoleTable table in recordset)
             {
-                result.Add(GetFromDALTable(var));
+                result.Add(GetFromDALTable(table));
             }
 
             return result;

@@ -405,17 +405,17 @@ namespace Velvotia.BLL
         /// <returns>SaleAgreement</returns>
         public static SaleAgreement GetById(int id)
         {
-            SaleAgreement saleAgreements = null;
+            SaleAgreement saleAgreement = null;
 			string key = "SaleAgreement_byid" + id.ToString();
 			if (Settings.EnableCaching && Cache[key] != null)
 			{
-				saleAgreements = (SaleAgreement)Cache[key];
+				saleAgreement = (SaleAgreement)Cache[key];
 			}
 			else
 			{
-				saleAgreements = GetFromDALTable(Velvotia.DAL.DataProvider.SaleAgreement.GetById(id));
+				saleAgreement = GetFromDALTable(Velvotia.DAL.DataProvider.SaleAgreement.GetById(id));
             }
-            return saleAgreements;
+            return saleAgreement;
         }
 
         #region Helper methods

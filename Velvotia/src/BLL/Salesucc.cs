@@ -320,17 +320,17 @@ namespace Velvotia.BLL
 		/// <returns></returns>
 		public static Salesucc GetById(int id)
 		{
-			Salesucc o = null;
+			Salesucc record = null;
 			string key = "Salesucc_byid" + id.ToString();
 			if (Settings.EnableCaching && Cache[key] != null)
 			{
-				o = (Salesucc)Cache[key];
+				record = (Salesucc)Cache[key];
 			}
 			else
 			{
-				o = GetFromDALTable(DataProvider.Salesucc.GetById(id));
+				record = GetFromDALTable(DataProvider.Salesucc.GetById(id));
 			}
-			return o;
+			return record;
 		}
         #endregion
         #region Translate Method with DAL Table

@@ -72,7 +72,7 @@ namespace Velvotia.BLL
             _roleID = roleID;
             _userDesc = userDesc;
             _deptName = deptName;
-            _roelName = roleName;
+            _roleName = roleName;
             _permession = permession;
         }
         #endregion
@@ -184,15 +184,15 @@ namespace Velvotia.BLL
             get { return _deptName; }
             set { _deptName = value; }
         }
-        private string _roelName;
+        private string _roleName;
 
         /// <summary>
         /// Gets or sets the name of the user's role.
         /// </summary>
         public string RoleName
         {
-            get { return _roelName; }
-            set { _roelName = value; }
+            get { return _roleName; }
+            set { _roleName = value; }
         }
         private string _permession = "";
         /// <summary>

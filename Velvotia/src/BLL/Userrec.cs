@@ -120,11 +120,11 @@ namespace Velvotia.BLL
         /// </summary>
         public static bool Update(int iD, int userID, string content, int deptId, DateTime rectime)
         {
-            bool r = DataProvider.Userrec.Update(new UserrecTable(iD, userID, content, deptId, rectime));
+            bool result = DataProvider.Userrec.Update(new UserrecTable(iD, userID, content, deptId, rectime));
             // The cache is purged whether or not the update reports success.
             PurgeCacheItems("Userrec");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -132,10 +132,10 @@ namespace Velvotia.BLL
         /// </summary>
         public static bool Delete(int id)
         {
-            bool r = DataProvider.Userrec.Delete(id);
+            bool result = DataProvider.Userrec.Delete(id);
             PurgeCacheItems("Userrec");
 
-            return r;
+            return result;
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<Userrec> GetUserrecs(string findExp, string sortExpression, int startRowIndex, int maximumRows)
         {
-            List<Userrec> l = null;
+            List<Userrec> list = null;
 
             // A null findExp formats as empty text, so null and "" share one key, matching the
             // normalisation below. Example: findExp "x", sort "Rectime DESC", start 20, max 10
@@ -152,7 +152,7 @@ namespace Velvotia.BLL
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                l = (List<Userrec>)Cache[cacheKey];
+                list = (List<Userrec>)Cache[cacheKey];
             }
             else
             {
@@ -162,11 +162,11 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                l = GetListFromDALTableList(DataProvider.Userrec.GetUserrecs(findExp, sortExpression, startRowIndex, maximumRows));
-                CacheData(cacheKey, l);
+                list = GetListFromDALTableList(DataProvider.Userrec.GetUserrecs(findExp, sortExpression, startRowIndex, maximumRows));
+                CacheData(cacheKey, list);
             }
 
-            return l;
+            return list;
         }
 
         /// <summary>
@@ -178,13 +178,13 @@ namespace Velvotia.BLL
         /// <param name="maximumRows">The maximum number of rows to return.</param>
         public static List<Userrec> GetUserrecsByDeptID(int deptId, string sortExpression, int startRowIndex, int maximumRows)
         {
-            List<Userrec> l = null;
+            List<Userrec> list = null;
 
             string cacheKey = string.Format("Userrec_deptId{0}_sortExp{1}_startRowIndex{2}_maximumRows{3}", deptId, sortExpression, startRowIndex, maximumRows);
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                l = (List<Userrec>)Cache[cacheKey];
+                list = (List<Userrec>)Cache[cacheKey];
             }
             else
             {
@@ -192,16 +192,16 @@ namespace Velvotia.BLL
                 // cached under the deptId0 key, not the findExp key.
                 if (deptId == 0)
                 {
-                    l = GetListFromDALTableList(DataProvider.Userrec.GetUserrecs("", sortExpression, startRowIndex, maximumRows));
+                    list = GetListFromDALTableList(DataProvider.Userrec.GetUserrecs("", sortExpression, startRowIndex, maximumRows));
                 }
                 else
                 {
-                    l = GetListFromDALTableList(DataProvider.Userrec.GetUserrecsByDeptID(deptId, sortExpression, startRowIndex, maximumRows));
+                    list = GetListFromDALTableList(DataProvider.Userrec.GetUserrecsByDeptID(deptId, sortExpression, startRowIndex, maximumRows));
                 }
-                CacheData(cacheKey, l);
+                CacheData(cacheKey, list);
             }
 
-            return l;
+            return list;
         }
 
         /// <summary>
@@ -213,13 +213,13 @@ namespace Velvotia.BLL
         /// <param name="maximumRows">The maximum number of rows to return.</param>
         public static List<Userrec> GetUserrecsByUserID(int userId, string sortExpression, int startRowIndex, int maximumRows)
         {
-            List<Userrec> l = null;
+            List<Userrec> list = null;
 
             string cacheKey = string.Format("Userrec_userId{0}_sortExp{1}_startRowIndex{2}_maximumRows{3}", userId, sortExpression, startRowIndex, maximumRows);
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                l = (List<Userrec>)Cache[cacheKey];
+                list = (List<Userrec>)Cache[cacheKey];
             }
             else
             {
@@ -227,16 +227,16 @@ namespace Velvotia.BLL
                 // key.
                 if (userId == 0)
                 {
-                    l = GetListFromDALTableList(DataProvider.Userrec.GetUserrecs("", sortExpression, startRowIndex, maximumRows));
+                    list = GetListFromDALTableList(DataProvider.Userrec.GetUserrecs("", sortExpression, startRowIndex, maximumRows));
                 }
                 else
                 {
-                    l = GetListFromDALTableList(DataProvider.Userrec.GetUserrecsByUserID(userId, sortExpression, startRowIndex, maximumRows));
+                    list = GetListFromDALTableList(DataProvider.Userrec.GetUserrecsByUserID(userId, sortExpression, startRowIndex, maximumRows));
                 }
-                CacheData(cacheKey, l);
+                CacheData(cacheKey, list);
             }
 
-            return l;
+            return list;
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace Velvotia.BLL
         /// </summary>
         public static int GetUserrecsCount(string findExp)
         {
-            int _count = 0;
+            int count = 0;
 
             // Concatenating a null findExp gives the same key as "".
             string cacheKey = "Userrec_count_" + findExp;
@@ -253,7 +253,7 @@ namespace Velvotia.BLL
             {
                 // The entry must hold a boxed int; any other type under this key throws
                 // InvalidCastException.
-                _count = (int)Cache[cacheKey];
+                count = (int)Cache[cacheKey];
             }
             else
             {
@@ -262,10 +262,10 @@ namespace Velvotia.BLL
                     findExp = "";
                 }
 
-                _count = DataProvider.Userrec.GetUserrecsCount(findExp);
+                count = DataProvider.Userrec.GetUserrecsCount(findExp);
             }
 
-            return _count;
+            return count;
         }
 
         /// <summary>
@@ -273,20 +273,20 @@ namespace Velvotia.BLL
         /// </summary>
         public static Userrec GetById(int id)
         {
-            Userrec _userrec = null;
+            Userrec userrec = null;
 
             string cacheKey = "Userrec_byid" + id.ToString();
 
             if (Settings.EnableCaching && Cache[cacheKey] != null)
             {
-                _userrec = (Userrec)Cache[cacheKey];
+                userrec = (Userrec)Cache[cacheKey];
             }
             else
             {
-                _userrec = GetFromDALTable(DataProvider.Userrec.GetById(id));
+                userrec = GetFromDALTable(DataProvider.Userrec.GetById(id));
             }
 
-            return _userrec;
+            return userrec;
         }
         /// <summary>
         /// Returns a Userrec object filled with the data taken from the input UserrecTable.
@@ -310,16 +310,16 @@ namespace Velvotia.BLL
         /// </summary>
         public static List<Userrec> GetListFromDALTableList(List<UserrecTable> recordset)
         {
-            List<Userrec> _userrecs = new List<Userrec>();
+            List<Userrec> userrecs = new List<Userrec>();
 
             // Row order from the provider is kept. An empty recordset returns an empty list, and a
             // null one throws NullReferenceException in the foreach.
             foreach (UserrecTable table in recordset)
             {
-                _userrecs.Add(GetFromDALTable(table));
+                userrecs.Add(GetFromDALTable(table));
             }
 
-            return _userrecs;
+            return userrecs;
         }
     }
 }

@@ -83,15 +83,15 @@ namespace Velvotia.DAL.Provider
         /// <summary>Returns a collection of Images objects with the data read from the input IDataReader.</summary>
         protected virtual List<ImagesTable> GetListFromReader(IDataReader reader)
         {
-            List<ImagesTable> l = new List<ImagesTable>();
+            List<ImagesTable> records = new List<ImagesTable>();
 
             // An empty result gives an empty list. The reader is not closed here, so the caller
             // remains responsible for it.
             while (reader.Read())
             {
-                l.Add(GetFromReader(reader));
+                records.Add(GetFromReader(reader));
             }
-            return l;
+            return records;
         }
 
         #endregion

@@ -108,16 +108,16 @@ namespace Velvotia.DAL.Provider
 
         protected virtual List<PublicInfoTable> GetListFromReader(IDataReader reader)
         {
-            List<PublicInfoTable> PublicInfo = new List<PublicInfoTable>();
+            List<PublicInfoTable> publicInfos = new List<PublicInfoTable>();
 
             // The reader is read to the end but not closed here. Closing it is left to the
             // caller's connection scope.
             while (reader.Read())
             {
-                PublicInfo.Add(GetFromReader(reader));
+                publicInfos.Add(GetFromReader(reader));
             }
 
-            return PublicInfo;
+            return publicInfos;
         }
     }
 }

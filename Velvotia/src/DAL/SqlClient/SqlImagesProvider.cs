@@ -95,7 +95,7 @@ namespace Velvotia.DAL.SqlClient
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                string s = "";
+                string infoIdFilter = "";
                 // The sort text is concatenated into the SQL, so only comma-separated column
                 // names, each optionally followed by ASC or DESC, get through. For example, "Title
                 // ASC, ID DESC" passes but "LEN(Title)" does not. Null, empty or rejected input
@@ -109,10 +109,10 @@ namespace Velvotia.DAL.SqlClient
 				// returned.
 				if (infoId != 0)
 				{
-					s = "AND InfoID=@InfoID ";
+					infoIdFilter = "AND InfoID=@InfoID ";
 				}
 
-				string sql = "SELECT * FROM T_Images WHERE InfoType=@InfoType " + s + " ORDER BY " + sortExpression;
+				string sql = "SELECT * FROM T_Images WHERE InfoType=@InfoType " + infoIdFilter + " ORDER BY " + sortExpression;
 				if (maximumRows > 0)
 				{
 					sql += " OFFSET @StartRowIndex ROWS FETCH NEXT @MaximumRows ROWS ONLY";

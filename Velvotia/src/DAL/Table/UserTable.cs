@@ -66,8 +66,7 @@ namespace Velvotia.DAL.Table
             this._writelog = writelog;
             this._roleID = roleID;
             this._userDesc = userDesc;
-            // The role name goes into _roelName, which backs RoleName.
-            this._roelName = roleName;
+            this._roleName = roleName;
             this._deptName = deptName;
             this._permession = permession;
         }
@@ -89,7 +88,7 @@ namespace Velvotia.DAL.Table
 
 
         private string _deptName;
-        private string _roelName;
+        private string _roleName;
         private string _permession;
 
         public int ID
@@ -165,8 +164,8 @@ namespace Velvotia.DAL.Table
 
         public string RoleName
         {
-            get { return _roelName; }
-            set { _roelName = value; }
+            get { return _roleName; }
+            set { _roleName = value; }
         }
         /// <summary>
         /// Filled only by the long constructor. It carries the permission string of the user's
