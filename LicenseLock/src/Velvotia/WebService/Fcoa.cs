@@ -90,8 +90,7 @@ namespace Velvotia.WebService
             }
             try
             {
-                DAL.Table.UserTable user = DAL.DataProvider.User.Login(userName, password);
-                return user;
+                return DAL.DataProvider.User.Login(userName, password);
             }
             catch
             {

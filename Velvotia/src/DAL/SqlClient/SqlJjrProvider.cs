@@ -99,26 +99,23 @@ namespace Velvotia.DAL.SqlClient
                 // One transaction: a failing step undoes the steps before it.
                 SqlTransaction tran = conn.BeginTransaction();
 
-                string strSql = "UPDATE T_HireAgreement SET Jjr=@ToJjr,Jjrphone=@Jjrphone WHERE Jjr=@Jjr";
-                SqlCommand cmd = new SqlCommand(strSql, conn, tran);
+                SqlCommand cmd = new SqlCommand("UPDATE T_HireAgreement SET Jjr=@ToJjr,Jjrphone=@Jjrphone WHERE Jjr=@Jjr", conn, tran);
                 cmd.Parameters.Add("@ToJjr", SqlDbType.NVarChar).Value = tojjrname ?? string.Empty;
                 cmd.Parameters.Add("@Jjrphone", SqlDbType.NVarChar).Value = tel ?? string.Empty;
                 cmd.Parameters.Add("@Jjr", SqlDbType.NVarChar).Value = jjrname ?? string.Empty;
                 ExecuteNonQuery(cmd);
 
-                string strSql2 = "UPDATE T_SaleAgreement SET Jjr=@ToJjr,Jjrphone=@Jjrphone WHERE Jjr=@Jjr";
-                cmd = new SqlCommand(strSql2, conn, tran);
+                cmd = new SqlCommand("UPDATE T_SaleAgreement SET Jjr=@ToJjr,Jjrphone=@Jjrphone WHERE Jjr=@Jjr", conn, tran);
                 cmd.Parameters.Add("@ToJjr", SqlDbType.NVarChar).Value = tojjrname ?? string.Empty;
                 cmd.Parameters.Add("@Jjrphone", SqlDbType.NVarChar).Value = tel ?? string.Empty;
                 cmd.Parameters.Add("@Jjr", SqlDbType.NVarChar).Value = jjrname ?? string.Empty;
                 ExecuteNonQuery(cmd);
 
-                string strSql3 = "DELETE FROM T_Jjr WHERE Jjrname=@Jjr";
-                cmd = new SqlCommand(strSql3, conn, tran);
+                cmd = new SqlCommand("DELETE FROM T_Jjr WHERE Jjrname=@Jjr", conn, tran);
                 cmd.Parameters.Add("@Jjr", SqlDbType.NVarChar).Value = jjrname ?? string.Empty;
-                int retdept = ExecuteNonQuery(cmd);
+                int deleted = ExecuteNonQuery(cmd);
                 tran.Commit();
-                return (retdept == 1);
+                return (deleted == 1);
             }
         }
         #endregion

@@ -123,8 +123,7 @@ namespace Velvotia.DAL.SqlClient
                 comm.Parameters.Add("@MaximumRows", SqlDbType.Int).Value = maximumRows;
                 comm.Parameters.Add("@DeptID", SqlDbType.Int).Value = deptID;
                 conn.Open();
-                IDataReader reader = ExecuteReader(comm);
-                return GetListFromReader(reader);
+                return GetListFromReader(ExecuteReader(comm));
             }
         }
 
@@ -157,16 +156,16 @@ namespace Velvotia.DAL.SqlClient
 		{
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
-                string str = "SELECT T_Salesucc.*, T_SaleAgreement.Sjbh, T_SaleAgreement.Htbh";
-                str += ",T_SaleAgreement.Jfmoney, T_SaleAgreement.AgreementBH";
-                str += " ,T_SaleAgreement.DeptID AS SaleAgreementDeptID,T_HouseSale.DeptID AS HouseSaleDeptID,";
-                str += " T_HouseSale.Area, T_HouseSale.Address,T_HouseSale.IsAgreement";
-                str += " FROM T_SaleAgreement RIGHT OUTER JOIN T_Salesucc ON ";
-                str += " T_SaleAgreement.ID = T_Salesucc.SaleAgreementID LEFT OUTER JOIN";
-                str += " T_HouseSale ON T_Salesucc.SaleID = T_HouseSale.ID";
-                str += " WHERE T_Salesucc.ID=@ID";
+                string sql = "SELECT T_Salesucc.*, T_SaleAgreement.Sjbh, T_SaleAgreement.Htbh";
+                sql += ",T_SaleAgreement.Jfmoney, T_SaleAgreement.AgreementBH";
+                sql += " ,T_SaleAgreement.DeptID AS SaleAgreementDeptID,T_HouseSale.DeptID AS HouseSaleDeptID,";
+                sql += " T_HouseSale.Area, T_HouseSale.Address,T_HouseSale.IsAgreement";
+                sql += " FROM T_SaleAgreement RIGHT OUTER JOIN T_Salesucc ON ";
+                sql += " T_SaleAgreement.ID = T_Salesucc.SaleAgreementID LEFT OUTER JOIN";
+                sql += " T_HouseSale ON T_Salesucc.SaleID = T_HouseSale.ID";
+                sql += " WHERE T_Salesucc.ID=@ID";
 
-                SqlCommand comm = new SqlCommand(str, conn);
+                SqlCommand comm = new SqlCommand(sql, conn);
 
                 comm.Parameters.Add("@ID", SqlDbType.Int).Value = id;
                 conn.Open();
