@@ -8,9 +8,9 @@ namespace Velvotia {
        /// </summary>
         public static bool IsInRole(User user, Role role) {
             string permession = user.Permession;
-            string[] perssionArray = permession.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < perssionArray.Length; i++) {
-                if (int.Parse(perssionArray[i]) == Convert.ToInt32(role))
+            string[] permessionArray = permession.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < permessionArray.Length; i++) {
+                if (int.Parse(permessionArray[i]) == Convert.ToInt32(role))
                     return true;
             }
             return false;

@@ -223,7 +223,7 @@ namespace Velvotia.BLL
         #endregion
 
 
-        #region helping methodss 
+        #region helping methods 
         
         public static PubClass GetFromDALTable(PubClassTable table)
         {

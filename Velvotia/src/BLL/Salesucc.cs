@@ -70,7 +70,7 @@ namespace Velvotia.BLL
         private int _isAgreement;
 		#endregion
 		
-		#region Construtors		
+		#region Constructors		
 		public int ID {
 			get { return _iD; }
 			set { _iD = value; }
