@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Velvotia.Tests
 {
-    /// <summary>Closed rentals and sales, and the view logs of listings (L9-L11).</summary>
+    /// <summary>Closed rentals and sales, and the view logs of listings.</summary>
     [Collection("Database")]
     public class DealTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Velvotia.Tests
 {
-    /// <summary>Departments (L4), and caching (L21): the test configuration caches Dept.</summary>
+    /// <summary>Departments, and caching: the test configuration caches Dept.</summary>
     [Collection("Database")]
     public class DeptTests
     {

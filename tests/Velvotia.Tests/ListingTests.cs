@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Velvotia.Tests
 {
-    /// <summary>Listings for rent and sale, their recycle bin and pictures (L5, L6, L14, L20).</summary>
+    /// <summary>Listings for rent and sale, their recycle bin and pictures.</summary>
     [Collection("Database")]
     public class ListingTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Velvotia.Tests
 {
-    /// <summary>Calls, attendance, agents, reminders, classifications, notices and customer records (L12, L13, L15-L19).</summary>
+    /// <summary>Calls, attendance, agents, reminders, classifications, notices and customer records.</summary>
     [Collection("Database")]
     public class OfficeTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Velvotia.Tests
 {
-    /// <summary>Rent-wanted and buy-wanted requests (L7, L8).</summary>
+    /// <summary>Rent-wanted and buy-wanted requests.</summary>
     [Collection("Database")]
     public class RequestTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Velvotia.Tests
 {
-    /// <summary>User accounts, sign-in state, roles and permissions (L1-L3).</summary>
+    /// <summary>User accounts, sign-in state, roles and permissions.</summary>
     [Collection("Database")]
     public class UserTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Velvotia.Tests
 {
-    /// <summary>Fcoa's web methods, called on the class as ASP.NET calls them (W1-W7).</summary>
+    /// <summary>Fcoa's web methods, called on the class as ASP.NET calls them.</summary>
     [Collection("Database")]
     public class WebServiceTests
     {
